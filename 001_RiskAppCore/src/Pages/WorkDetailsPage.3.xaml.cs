@@ -1,0 +1,9 @@
+using RiskApp.Core.Infrastructure;
+using Xamarin.Forms;
+
+namespace RiskApp.Core.Pages
+{
+    public partial class WorkDetailsPage : BaseView
+    {
+    }
+}

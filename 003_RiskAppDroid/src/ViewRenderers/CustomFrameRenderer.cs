@@ -1,0 +1,14 @@
+using Xamarin.Forms.Platform.Android;
+
+namespace RiskApp.Droid.ViewRenderers
+{
+    public class CustomFrameRenderer : FrameRenderer
+    {
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Frame> e)
+        {
+            base.OnElementChanged(e);
+            // Gives the frame the same entryBg drawable the editor uses.
+            SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.entryBg));
+        }
+    }
+}

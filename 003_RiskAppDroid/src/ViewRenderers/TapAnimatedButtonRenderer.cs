@@ -1,0 +1,24 @@
+using Android.Animation;
+using RiskApp.Core.Controls;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace RiskApp.Droid.ViewRenderers
+{
+    public class TapAnimatedButtonRenderer : ButtonRenderer
+    {
+        private bool _viewFixed;
+        protected override void OnElementChanged(ElementChangedEventArgs<Button> e)
+        {
+            base.OnElementChanged(e);
+            // Runs once per renderer: adds 20 to the height and squares the corners, so later
+            // element changes do not keep growing it.
+            if (!_viewFixed)
+            {
+                _viewFixed = true;
+                Control.SetHeight(Control.Height + 20);
+                e.NewElement.BorderRadius = 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace RiskApp.Models.Enums
+{
+	/// <summary>
+	/// Explicit values keep stored or passed numbers stable if members are reordered.
+	/// </summary>
+	public enum ViewMode : int
+	{
+		New = 0,
+		Edit = 1,
+		ReadOnly = 2
+	}
+}
