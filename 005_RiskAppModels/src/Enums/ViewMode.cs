@@ -7,6 +7,9 @@ namespace RiskApp.Models.Enums
 	{
 		New = 0,
 		Edit = 1,
-		ReadOnly = 2
+		ReadOnly = 2,
+		Add = 3,
+		Create = 4,
+		View = 5
 	}
 }

@@ -27,7 +27,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
                               new Hazard(Id, "Explosions - Chemical",
                                   Guid.Parse("8F698C45-86A3-4D95-A82A-EFDB6C0D00FF")),
                               new Hazard(Id, "Welding",
-                                  Guid.Parse("8F698C45-86A3-4D95-A82A-EFDB6C0D00FF")),
+                                  Guid.Parse("5B0E7C2A-93D1-4F6B-A8E4-1C7D2F90B3A6")),
                               new Hazard(Id, "Firefight protection",
                                   Guid.Parse("0F1A22CB-7C1C-4FEE-83DE-DA6769E0953E")),
                               new Hazard(Id, "Escape route",

@@ -35,7 +35,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
                               new Hazard(Id, "Toxic / corrosive / irritant substances",
                                   Guid.Parse("08995858-67D7-4B25-A3A5-129D9740692A")),
                               new Hazard(Id, "Vibration", Guid.Parse("BEB415D2-F9EE-4968-8CD7-C822269FF05E")),
-                              new Hazard(Id, "Adverse Weather", Guid.Parse("63ADB7C7-B89A-4A59-8A69-F955DRAVEVIO1F607")),
+                              new Hazard(Id, "Adverse Weather", Guid.Parse("63ADB7C7-B89A-4A59-8A69-F955D0A1F607")),
                               new Hazard(Id, "Working with / near extreme temperatures (hot/cold)",
                                   Guid.Parse("973957B3-B65C-4A5F-946D-CD366E45BA82")),
                               new Hazard(Id, "First aid", Guid.Parse("C88867B3-6849-4F06-A711-D30A7020C275"))
