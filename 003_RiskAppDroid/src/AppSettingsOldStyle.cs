@@ -4,7 +4,6 @@ using Android.Content;
 using Android.Media;
 using Android.Net;
 using Android.Views.Accessibility;
-using RiskApp.PlatformSpecific.ISettings;
 using Android.Content.PM;
 
 namespace RiskApp.Droid

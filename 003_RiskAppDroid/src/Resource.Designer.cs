@@ -657,5 +657,31 @@ namespace RiskApp.Droid {
 			private String() {
 			}
 		}
+		
+		public class Drawable {
+			
+			// aapt resource value: 0x7f020000
+			public const int entryBg = 2130837504;
+			
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
+		public class Dimension {
+			
+			// aapt resource value: 0x7f070000
+			public const int unit8 = 2131230720;
+			
+			static Dimension() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Dimension() {
+			}
+		}
 	}
 }

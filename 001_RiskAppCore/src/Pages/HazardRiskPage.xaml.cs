@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using MvvmCross.Forms.Presenter.Core;
 using RiskApp.Core.Infrastructure;
-using RiskApp.Models.ViewModels.Controls;
-using RiskApp.Models.ViewModels;
 
 namespace RiskApp.Core.Pages
 {

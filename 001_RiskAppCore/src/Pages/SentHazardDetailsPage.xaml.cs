@@ -9,6 +9,7 @@ namespace RiskApp.Core.Pages
 		{
 			// Builds the layout from markup; named elements stay null until this runs.
 			InitializeComponent ();
+			ControlsRepeater.ItemTemplate = CreateControlTemplate ();
 		}
 	}
 }

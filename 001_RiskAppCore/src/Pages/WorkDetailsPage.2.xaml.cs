@@ -4,6 +4,7 @@ using Xamarin.Forms;
 
 namespace RiskApp.Core.Pages
 {
+    using App = Xamarin.Forms.Application;
     public partial class WorkDetailsPage : BaseView
     {
         object LoadDataTemplate()

@@ -7,10 +7,6 @@ namespace RiskApp.Core.Pages
 {
     public partial class WorkDetailsPage : BaseView
     {
-        public WorkDetailsPage()
-        {
-        }
-
         private DataTemplate CreateWorkTaskTemplate()
         {
             return new DataTemplate(() =>

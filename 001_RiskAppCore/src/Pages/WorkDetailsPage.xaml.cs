@@ -8,6 +8,8 @@ namespace RiskApp.Core.Pages
         {
             // Builds the controls declared in XAML; named elements are null before this.
             InitializeComponent();
+            ParticipantsRepeater.ItemTemplate = new Xamarin.Forms.DataTemplate(LoadDataTemplate);
+            WorkTasksRepeater.ItemTemplate = CreateWorkTaskTemplate();
         }
     }
 }

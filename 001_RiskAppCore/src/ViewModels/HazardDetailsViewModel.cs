@@ -13,6 +13,7 @@ namespace RiskApp.Core.ViewModels
     using RiskApp.Models.Enums;
     using RiskApp.Models.Models;
     using RiskApp.Models.Models.Hazards;
+    using HazardCategories = RiskApp.Models.Models.Hazards;
 
     public class HazardDetailsViewModel : BaseViewModel
     {

@@ -9,7 +9,7 @@ namespace RiskApp.Database.Cache
 {
     /// <summary>
     /// Holds at most one serialized copy per runtime type, so storing a second object of the same
-    /// type replaces nothing and instead conflicts.
+    /// type replaces the first.
     /// </summary>
     public class MemoryCache : IMemoryCache
     {
@@ -38,9 +38,8 @@ namespace RiskApp.Database.Cache
         {
             await Task.Run(() =>
             {
-                // Dictionary.Add throws if this runtime type is already stored; call Unstore first
-                // to replace an entry.
-                data.Add(entity.GetType(), JsonConvert.SerializeObject(entity));
+                // An entry already stored for this runtime type is replaced.
+                data[entity.GetType()] = JsonConvert.SerializeObject(entity);
             });
         }
 

@@ -5,6 +5,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(RiskApp.Core.Views.WorkDetails.CustomDatePickerLabel), typeof(RiskApp.Droid.ViewRenderers.CustomDatePickerRenderer))]
+
 namespace RiskApp.Droid.ViewRenderers
 {
     class CustomDatePickerRenderer : DatePickerRenderer

@@ -7,6 +7,8 @@ using RiskApp.Droid.ViewRenderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(RiskApp.Core.Controls.CustomEditor), typeof(RiskApp.Droid.ViewRenderers.CustomEditorRenderer))]
+
 namespace RiskApp.Droid.ViewRenderers
 {
     public class CustomEditorRenderer : EditorRenderer

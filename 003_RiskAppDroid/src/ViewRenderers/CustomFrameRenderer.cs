@@ -1,5 +1,7 @@
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RiskApp.Core.Views.CustomFrame), typeof(RiskApp.Droid.ViewRenderers.CustomFrameRenderer))]
+
 namespace RiskApp.Droid.ViewRenderers
 {
     public class CustomFrameRenderer : FrameRenderer

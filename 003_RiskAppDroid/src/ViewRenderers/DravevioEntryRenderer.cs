@@ -3,6 +3,8 @@ using RiskApp.Core.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(RiskApp.Core.Views.DravevioEntry), typeof(RiskApp.Droid.ViewRenderers.DravevioEntryRenderer))]
+
 
 namespace RiskApp.Droid.ViewRenderers
 {

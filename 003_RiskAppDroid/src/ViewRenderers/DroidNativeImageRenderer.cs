@@ -8,6 +8,8 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(RiskApp.Core.Views.NativeImage), typeof(RiskApp.Droid.ViewRenderers.DroidNativeImageRenderer))]
+
 namespace RiskApp.Droid.ViewRenderers
 {
     /// <summary>

@@ -3,6 +3,8 @@ using RiskApp.Core.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(RiskApp.Core.Views.TapAnimatedButton), typeof(RiskApp.Droid.ViewRenderers.TapAnimatedButtonRenderer))]
+
 namespace RiskApp.Droid.ViewRenderers
 {
     public class TapAnimatedButtonRenderer : ButtonRenderer

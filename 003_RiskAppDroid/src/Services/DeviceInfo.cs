@@ -1,0 +1,8 @@
+using RiskApp.PlatformSpecific;
+
+namespace RiskApp.Droid.Services
+{
+    public class DeviceInfo : IDeviceInfo
+    {
+    }
+}
