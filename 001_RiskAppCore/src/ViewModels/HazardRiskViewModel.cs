@@ -205,7 +205,7 @@ namespace RiskApp.Core.ViewModels
             await _memoryCache.Store(Hazard);
 
             // Any other mode publishes nothing but still navigates back.
-            if (message.ViewMode == ViewMode.Create)
+            if (message.ViewMode == ViewMode.Add)
                 _messenger.Publish(new HazardAddedMessage(this));
             else if (message.ViewMode == ViewMode.Edit)
                 _messenger.Publish(new HazardEditedMessage(this));

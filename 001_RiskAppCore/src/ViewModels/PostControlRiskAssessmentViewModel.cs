@@ -173,7 +173,7 @@ namespace RiskApp.Core.ViewModels
 			});
 		}
 
-		private void AcceptRisk()
+		private async void AcceptRisk()
 		{
 			if (!EnsureAllDataIsSet())
 			{
@@ -183,7 +183,7 @@ namespace RiskApp.Core.ViewModels
 
 			// The cache is written before the message goes out, so listeners that read the cache
 			// find the accepted hazard.
-			_memoryCache.Store(Hazard);
+			await _memoryCache.Store(Hazard);
 			_messenger.Publish(new PostControlRiskAcceptedMessage(this) { ViewMode = _viewMode });
 		}
 	}
