@@ -105,6 +105,13 @@ namespace Android.Host
 
         public static string Describe()
         {
+            string text = null;
+            MainThread.Send(_ => text = DescribeScreen(), null);
+            return text;
+        }
+
+        private static string DescribeScreen()
+        {
             var page = CurrentPage;
             if (page == null)
                 return string.Empty;
