@@ -124,9 +124,7 @@ namespace RiskApp.Core.Services
                         {
                             foreach (ControlPO control in hazard.Controls)
                             {
-                                // Proposed controls are crossed with each existing control. A
-                                // hazard with no existing controls gets a single row even when it
-                                // has proposed controls.
+                                // Proposed controls are crossed with each existing control.
                                 if (hazard.ProposedControls.Any())
                                 {
                                     foreach (ProposedControlPO proposedControl in hazard.ProposedControls)
@@ -144,8 +142,12 @@ namespace RiskApp.Core.Services
                         }
                         else
                         {
-                            CreateDataDumpRow(row, assessment, workTask, hazard, null, null);
-                            row++;
+                            // A hazard with no existing controls gets one row per proposed control.
+                            foreach (ProposedControlPO proposedControl in hazard.ProposedControls.DefaultIfEmpty())
+                            {
+                                CreateDataDumpRow(row, assessment, workTask, hazard, null, proposedControl);
+                                row++;
+                            }
                         }
                     }
                 }

@@ -104,7 +104,7 @@ namespace RiskApp.Tests.App
 
             var dump = workbook.Worksheet(4);
             Assert.Equal(4, dump.LastRowUsed().RowNumber());
-            Assert.Equal(("Ann, Bob", "Lock", "12", "Carl", "2", "5", ""),
+            Assert.Equal(("Ann, Bob", "Lock", "12", "Carl", "2", "5", "Dana"),
                 (dump.Cell(2, 8).GetString(), dump.Cell(3, 16).GetString(), dump.Cell(3, 19).GetString(), dump.Cell(3, 23).GetString(),
                  dump.Cell(3, 27).GetString(), dump.Cell(4, 19).GetString(), dump.Cell(4, 23).GetString()));
         }
@@ -149,8 +149,8 @@ namespace RiskApp.Tests.App
 
             var list = AppDriver.ViewModel<RiskAssessmentsViewModel>();
             AppDriver.WaitFor(() => list.Assessments.Count == assessments.Length);
-            var row = list.Assessments.First(a => a.WorkDescription == assessments[0].WorkDescription);
-            AppDriver.OnMain(() => AppDriver.Find<ListView>(l => l.ItemsSource != null).SelectedItem = row);
+            AppDriver.OnMain(() => AppDriver.All<ListView>().First(l => l.ItemsSource != null).SelectedItem =
+                list.Assessments.First(a => a.WorkDescription == assessments[0].WorkDescription));
             var details = AppDriver.ViewModel<WorkDetailsViewModel>();
             AppDriver.WaitFor(() => details.Assessment != null);
         }
@@ -182,11 +182,13 @@ namespace RiskApp.Tests.App
             assessment.WorkTasks.Add(dig);
 
             var fill = new TaskPO { Description = "Fill trench" };
-            fill.Hazards.Add(new HazardPO
+            var dust = new HazardPO
             {
                 Category = Hazards.GetHazard("Asbestos"), Description = "Dust", Consequence = "Illness",
                 Severity = RiskScoring.Severity[0], Likelihood = RiskScoring.Likelihood[4]
-            });
+            };
+            dust.ProposedControls.Add(new ProposedControlPO { Category = Hazards.GetHazard("Asbestos"), Description = "Masks", Responsible = "Dana" });
+            fill.Hazards.Add(dust);
             assessment.WorkTasks.Add(fill);
             return assessment;
         }
