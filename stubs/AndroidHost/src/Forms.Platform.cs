@@ -86,11 +86,11 @@ namespace Xamarin.Forms
 
         private class HostPlatformServices : IPlatformServices
         {
-            public bool IsInvokeRequired => false;
+            public bool IsInvokeRequired => SynchronizationContext.Current != global::Android.Host.Device.MainThread;
             public string RuntimePlatform => Device.Android;
             public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
-            public void BeginInvokeOnMainThread(Action action) => action();
+            public void BeginInvokeOnMainThread(Action action) => global::Android.Host.Device.MainThread.Send(_ => action(), null);
 
             public Ticker CreateTicker() => new HostTicker();
 

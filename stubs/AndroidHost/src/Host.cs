@@ -111,7 +111,7 @@ namespace Android.Host
             var text = new StringBuilder();
             if (!string.IsNullOrEmpty(page.Title))
                 text.AppendLine("[" + page.Title + "]");
-            DescribeElement(page, text);
+            MainThread.Send(_ => DescribeElement(page, text), null);
             return text.ToString();
         }
 
