@@ -118,7 +118,7 @@ namespace Android.Host
             var text = new StringBuilder();
             if (!string.IsNullOrEmpty(page.Title))
                 text.AppendLine("[" + page.Title + "]");
-            MainThread.Send(_ => DescribeElement(page, text), null);
+            DescribeElement(page, text);
             return text.ToString();
         }
 
