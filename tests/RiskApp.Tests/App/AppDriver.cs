@@ -43,6 +43,13 @@ namespace RiskApp.Tests.App
         /// </summary>
         public static void WaitFor(Func<bool> condition, int milliseconds = 5000)
         {
+            // Inside another condition the main thread is held: read once, the outer wait retries.
+            if (SynchronizationContext.Current == HostDevice.MainThread)
+            {
+                if (!condition()) throw new NotYetException();
+                return;
+            }
+
             var deadline = DateTime.UtcNow.AddMilliseconds(milliseconds);
             while (!Holds(condition))
             {
@@ -55,8 +62,21 @@ namespace RiskApp.Tests.App
         private static bool Holds(Func<bool> condition)
         {
             var holds = false;
-            HostDevice.MainThread.Send(_ => holds = condition(), null);
+            HostDevice.MainThread.Send(_ =>
+            {
+                try
+                {
+                    holds = condition();
+                }
+                catch (NotYetException)
+                {
+                }
+            }, null);
             return holds;
+        }
+
+        private sealed class NotYetException : Exception
+        {
         }
 
         public static IEnumerable<T> All<T>(Element root = null) where T : Element

@@ -36,7 +36,7 @@ namespace RiskApp.Tests.App
             ReachCurrentRisk();
             RateCurrentRisk();
             TapButton(Strings.HazardRiskButtonProposeControls);
-            AppDriver.WaitFor(() => AppDriver.Page is ProposedControlsPage);
+            AppDriver.WaitFor(() => AppDriver.ViewModel<ProposedControlsViewModel>().Hazard != null);
             TapButton(Strings.ProposedControlsTextAssessPostControlRisk);
             AppDriver.Answer(true, Strings.ProposedControlsMessageEmptyCollection);
 
@@ -68,7 +68,7 @@ namespace RiskApp.Tests.App
             ReachCurrentRisk();
             RateCurrentRisk();
             TapButton(Strings.HazardRiskButtonProposeControls);
-            AppDriver.WaitFor(() => AppDriver.Page is ProposedControlsPage);
+            AppDriver.WaitFor(() => AppDriver.ViewModel<ProposedControlsViewModel>().Hazard != null);
             ProposeControl(Names[0], "Isolate", "Ann");
             TapButton(Strings.ProposedControlsTextAssessPostControlRisk);
             AppDriver.WaitFor(() => AppDriver.ViewModel<PostControlRiskAssessmentViewModel>().Hazard != null);
