@@ -128,6 +128,22 @@ namespace RiskApp.Tests.App
             }
         }
 
+        public static void TapButton(string text) => Tap(Find<Button>(b => b.Text == text));
+
+        /// <summary>
+        /// The + on Risk Assessments.
+        /// </summary>
+        public static void TapNewAssessment() => Tap(Find<TapAnimatedImage>(i => (i.Source as FileImageSource)?.File == "fab_plus.png"));
+
+        /// <summary>
+        /// Types into an editor or entry, or into the entry of a line such as LineEntry.
+        /// </summary>
+        public static void Type(View view, string text) => OnMain(() =>
+        {
+            if (view is InputView input) input.Text = text;
+            else All<Entry>(view).Single().Text = text;
+        });
+
         public static void TapIcon(View line)
         {
             Tap(line.FindByName<View>("ImageView"));

@@ -30,11 +30,11 @@ namespace RiskApp.Tests.App
             Assert.Equal(values, new[] { assessment.Name, assessment.Division, assessment.BU, assessment.PG, assessment.Location });
             Assert.Equal("Fix the roof", assessment.WorkDescription);
 
-            Tap("+");
-            Tap("+");
+            AppDriver.TapButton("+");
+            AppDriver.TapButton("+");
             AppDriver.WaitFor(() => ParticipantRows().Count == 1);
-            Type(ParticipantRows()[0], "Bob");
-            Tap("+");
+            AppDriver.Type(ParticipantRows()[0], "Bob");
+            AppDriver.TapButton("+");
             AppDriver.WaitFor(() => ParticipantRows().Count == 2);
             AppDriver.TapIcon(ParticipantRows()[0]);
             AppDriver.WaitFor(() => assessment.Participants.Count == 1 && ParticipantRows().Count == 1);
@@ -50,9 +50,9 @@ namespace RiskApp.Tests.App
         {
             AppDriver.Launch();
             OpenNewAssessment();
-            Tap(Strings.WorkDetailsTextAddNewTask);
+            AppDriver.TapButton(Strings.WorkDetailsTextAddNewTask);
             AppDriver.WaitFor(() => AppDriver.Page is TaskDetailsPage && AppDriver.ViewModel<TaskDetailsViewModel>().WorkTask != null);
-            Tap(Strings.TaskDetailsTextTaskAccepted);
+            AppDriver.TapButton(Strings.TaskDetailsTextTaskAccepted);
             AppDriver.Answer(true, Strings.TaskDetailsTaskDescriptionNotSetMessage);
             Assert.IsType<TaskDetailsPage>(AppDriver.Page);
             AddTask("Climb");
@@ -61,8 +61,8 @@ namespace RiskApp.Tests.App
 
             AppDriver.Tap(TaskRows()[1]);
             AppDriver.WaitFor(() => AppDriver.Page is TaskDetailsPage && AppDriver.ViewModel<TaskDetailsViewModel>().WorkTask?.Description == "Paint");
-            Type(AppDriver.Find<CustomEditor>(e => true), "Paint walls");
-            Tap(Strings.TaskDetailsTextTaskAccepted);
+            AppDriver.Type(AppDriver.Find<CustomEditor>(e => true), "Paint walls");
+            AppDriver.TapButton(Strings.TaskDetailsTextTaskAccepted);
             AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage && TaskRows().Count == 2 && TaskRows()[1].Text == "Paint walls");
 
             AppDriver.TapIcon(TaskRows()[0]);
@@ -79,11 +79,11 @@ namespace RiskApp.Tests.App
             var values = new[] { "Ann", "North", "BU1", "PG2", "Yard" };
             FillWorkDetails(values, "Fix the roof");
             AppDriver.OnMain(() => AppDriver.Find<DatePicker>(d => true).Date = new DateTime(2026, 5, 4));
-            Tap("+");
-            Type(ParticipantRows()[0], "Bob");
-            Tap("+");
+            AppDriver.TapButton("+");
+            AppDriver.Type(ParticipantRows()[0], "Bob");
+            AppDriver.TapButton("+");
             AddTask("Climb");
-            Tap(Strings.WorkDetailsTextSaveAsDraft);
+            AppDriver.TapButton(Strings.WorkDetailsTextSaveAsDraft);
             var list = AppDriver.ViewModel<RiskAssessmentsViewModel>();
             AppDriver.WaitFor(() => AppDriver.Page is RiskAssessmentsPage && list.Assessments.Count == 1 && HostDevice.Describe().Contains("Fix the roof"));
 
@@ -95,7 +95,7 @@ namespace RiskApp.Tests.App
             AppDriver.WaitFor(() => shown.All(HostDevice.Describe().Contains));
             Assert.Single(ParticipantRows());
             Assert.Equal(new DateTime(2026, 5, 4), AppDriver.Find<DatePicker>(d => true).Date);
-            Tap(Strings.WorkDetailsTextSaveAsDraft);
+            AppDriver.TapButton(Strings.WorkDetailsTextSaveAsDraft);
             AppDriver.WaitFor(() => AppDriver.Page is RiskAssessmentsPage && list.Assessments.Count == 1);
             var stored = (await Mvx.Resolve<IAssessmentsRepository>().GetAll()).Single();
             Assert.Equal(("Ann", "Bob", "Climb"), (stored.Name, stored.Participants.Single().Name, stored.WorkTasks.Single().Description));
@@ -138,8 +138,8 @@ namespace RiskApp.Tests.App
         private static void FillWorkDetails(string[] values, string description)
         {
             var entries = AppDriver.All<LineEntry>().ToList();
-            for (var i = 0; i < values.Length; i++) Type(entries[i], values[i]);
-            Type(AppDriver.Find<CustomEditor>(e => true), description);
+            for (var i = 0; i < values.Length; i++) AppDriver.Type(entries[i], values[i]);
+            AppDriver.Type(AppDriver.Find<CustomEditor>(e => true), description);
         }
 
         private static void OpenFromList(object item)
@@ -150,10 +150,10 @@ namespace RiskApp.Tests.App
 
         private static void AddTask(string description)
         {
-            if (!(AppDriver.Page is TaskDetailsPage)) Tap(Strings.WorkDetailsTextAddNewTask);
+            if (!(AppDriver.Page is TaskDetailsPage)) AppDriver.TapButton(Strings.WorkDetailsTextAddNewTask);
             AppDriver.WaitFor(() => AppDriver.Page is TaskDetailsPage && AppDriver.ViewModel<TaskDetailsViewModel>().WorkTask != null);
-            Type(AppDriver.Find<CustomEditor>(e => true), description);
-            Tap(Strings.TaskDetailsTextTaskAccepted);
+            AppDriver.Type(AppDriver.Find<CustomEditor>(e => true), description);
+            AppDriver.TapButton(Strings.TaskDetailsTextTaskAccepted);
             AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage);
         }
 
@@ -162,7 +162,7 @@ namespace RiskApp.Tests.App
 
         private static void OpenNewAssessment()
         {
-            AppDriver.Tap(AppDriver.Find<TapAnimatedImage>(i => i.ImageTapCommand != null && i.Source is FileImageSource f && f.File == "fab_plus.png"));
+            AppDriver.TapNewAssessment();
             AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage && AppDriver.ViewModel<WorkDetailsViewModel>().Assessment != null);
         }
 
@@ -172,12 +172,5 @@ namespace RiskApp.Tests.App
         private static void TapBar(string image) =>
             AppDriver.Tap(AppDriver.Find<NavigationBar>(b => true).FindByName<View>(image));
 
-        private static void Tap(string text) => AppDriver.Tap(AppDriver.Find<Button>(b => b.Text == text));
-
-        private static void Type(View view, string text) => AppDriver.OnMain(() =>
-        {
-            if (view is Editor editor) editor.Text = text;
-            else AppDriver.All<Entry>(view).Single().Text = text;
-        });
     }
 }

@@ -31,22 +31,22 @@ namespace RiskApp.Tests.App
         public void AddOpenChangeAndDeleteAnExistingControl()
         {
             OpenNewTask();
-            TapButton(Strings.TaskDetailsTextAddNewHazard);
+            AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
             var hazard = AppDriver.ViewModel<HazardDetailsViewModel>();
 
-            TapButton(Strings.HazardDetailsButtonAddNewControl);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAddNewControl);
             AppDriver.ViewModel<AddControlViewModel>();
             Choose(0, "Health Hazards");
             Choose(1, "Asbestos");
             Type(0, "Masks");
-            TapButton(Strings.AddControlTextAddControl);
+            AppDriver.TapButton(Strings.AddControlTextAddControl);
             AppDriver.WaitFor(() => AppDriver.Page is HazardDetailsPage && hazard.TaskHazard.Controls.Count == 1);
             Assert.Contains("Asbestos", HostDevice.Describe());
 
             AppDriver.Tap(AppDriver.Find<LineLabelWithLabel>(l => l.Text == "Asbestos"));
             AppDriver.WaitFor(() => AppDriver.Page is AddControlPage && Line(1).Text == "Asbestos");
             Type(0, "Full suits");
-            TapButton(Strings.AddControlTextAddControl);
+            AppDriver.TapButton(Strings.AddControlTextAddControl);
             AppDriver.WaitFor(() => AppDriver.Page is HazardDetailsPage && hazard.TaskHazard.Controls.Single().Description == "Full suits");
 
             AppDriver.TapIcon(AppDriver.Find<LineLabelWithLabel>(l => l.Text == "Asbestos"));
@@ -62,17 +62,17 @@ namespace RiskApp.Tests.App
             AppDriver.Tap(AppDriver.Find<LineLabelWithLabel>(l => l.Text == "Arcing"));
             var hazard = AppDriver.ViewModel<HazardDetailsViewModel>();
             AppDriver.WaitFor(() => Line(0).Text == "Electricity" && Line(1).Text == "Arcing");
-            TapButton(Strings.HazardDetailsButtonAddNewControl);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAddNewControl);
             AppDriver.ViewModel<AddControlViewModel>();
             Choose(0, "Health Hazards");
             Choose(1, "Asbestos");
-            TapButton(Strings.AddControlTextAddControl);
+            AppDriver.TapButton(Strings.AddControlTextAddControl);
             AppDriver.WaitFor(() => AppDriver.Page is HazardDetailsPage && hazard.TaskHazard.Controls.Count == 1);
-            TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
             AppDriver.ViewModel<HazardRiskViewModel>();
             Choose(0, Strings.SeverityFifthValue);
             Assert.Contains("20", HostDevice.Describe());
-            TapButton(Strings.HazardRiskButtonAcceptRisk);
+            AppDriver.TapButton(Strings.HazardRiskButtonAcceptRisk);
 
             AppDriver.WaitFor(() => AppDriver.Page is TaskDetailsPage && task.WorkTask.Hazards.Single().RiskFactor == 20);
             Assert.Equal("Asbestos", task.WorkTask.Hazards.Single().Controls.Single().Category.Name);
@@ -93,25 +93,25 @@ namespace RiskApp.Tests.App
         public void MissingCategoryOrRatingIsMarkedAndAlerted()
         {
             OpenNewTask();
-            TapButton(Strings.TaskDetailsTextAddNewHazard);
+            AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
             AppDriver.ViewModel<HazardDetailsViewModel>();
 
             AppDriver.Tap(Line(1));
-            TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
             AppDriver.Answer(true, Strings.WorkDetailsSomeFieldsNotSetMessage);
             Assert.IsType<HazardDetailsPage>(AppDriver.Page);
             Assert.Equal((true, true), (Marked(0), Marked(1)));
 
             Choose(0, "Electricity");
-            TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
             AppDriver.Answer(true, Strings.WorkDetailsSomeFieldsNotSetMessage);
             Assert.Equal((false, true), (Marked(0), Marked(1)));
 
             Choose(1, "Arcing");
-            TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
             AppDriver.ViewModel<HazardRiskViewModel>();
             Choose(0, Strings.SeverityFirstValue);
-            TapButton(Strings.HazardRiskButtonAcceptRisk);
+            AppDriver.TapButton(Strings.HazardRiskButtonAcceptRisk);
             AppDriver.Answer(true, Strings.WorkDetailsSomeFieldsNotSetMessage);
             Assert.Equal((false, true), (Marked(0), Marked(1)));
         }
@@ -122,9 +122,9 @@ namespace RiskApp.Tests.App
         private static TaskDetailsViewModel OpenNewTask()
         {
             AppDriver.Launch();
-            AppDriver.Tap(AppDriver.Find<TapAnimatedImage>(i => (i.Source as FileImageSource)?.File == "fab_plus.png"));
+            AppDriver.TapNewAssessment();
             AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage);
-            TapButton(Strings.WorkDetailsTextAddNewTask);
+            AppDriver.TapButton(Strings.WorkDetailsTextAddNewTask);
             var task = AppDriver.ViewModel<TaskDetailsViewModel>();
             AppDriver.WaitFor(() => task.WorkTask != null);
             Type(0, "Replace the panel");
@@ -136,17 +136,17 @@ namespace RiskApp.Tests.App
         /// </summary>
         private static void AddHazard(string category, string subCategory, string severity, string likelihood)
         {
-            TapButton(Strings.TaskDetailsTextAddNewHazard);
+            AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
             AppDriver.ViewModel<HazardDetailsViewModel>();
             Choose(0, category);
             Choose(1, subCategory);
             Type(0, "Sparks at the panel");
             Type(1, "Burns");
-            TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
             AppDriver.ViewModel<HazardRiskViewModel>();
             Choose(0, severity);
             Choose(1, likelihood);
-            TapButton(Strings.HazardRiskButtonAcceptRisk);
+            AppDriver.TapButton(Strings.HazardRiskButtonAcceptRisk);
             AppDriver.WaitFor(() => AppDriver.Page is TaskDetailsPage && AppDriver.All<LineLabelWithLabel>().Any(l => l.Text == subCategory));
         }
 
@@ -162,16 +162,7 @@ namespace RiskApp.Tests.App
             AppDriver.WaitFor(() => AppDriver.Page == screen && AppDriver.All<LineLabel>().ElementAt(line).Text == item);
         }
 
-        private static void TapButton(string text)
-        {
-            AppDriver.Tap(AppDriver.Find<Button>(b => b.Text == text));
-        }
-
-        private static void Type(int editor, string text)
-        {
-            var found = Nth<CustomEditor>(editor);
-            AppDriver.OnMain(() => found.Text = text);
-        }
+        private static void Type(int editor, string text) => AppDriver.Type(Nth<CustomEditor>(editor), text);
 
         private static bool Marked(int line) => Line(line).FindByName<BoxView>("FocusIndicatorView").Color == Color.Red;
 

@@ -21,12 +21,12 @@ namespace RiskApp.Tests.App
         {
             ReachCurrentRisk();
 
-            TapButton(Strings.HazardRiskButtonProposeControls);
+            AppDriver.TapButton(Strings.HazardRiskButtonProposeControls);
             AppDriver.Answer(true, Strings.WorkDetailsSomeFieldsNotSetMessage);
             Assert.IsType<HazardRiskPage>(AppDriver.Page);
 
             RateCurrentRisk();
-            TapButton(Strings.HazardRiskButtonProposeControls);
+            AppDriver.TapButton(Strings.HazardRiskButtonProposeControls);
             AppDriver.WaitFor(() => AppDriver.Page is ProposedControlsPage);
         }
 
@@ -35,13 +35,13 @@ namespace RiskApp.Tests.App
         {
             ReachCurrentRisk();
             RateCurrentRisk();
-            TapButton(Strings.HazardRiskButtonProposeControls);
+            AppDriver.TapButton(Strings.HazardRiskButtonProposeControls);
             AppDriver.WaitFor(() => AppDriver.ViewModel<ProposedControlsViewModel>().Hazard != null);
-            TapButton(Strings.ProposedControlsTextAssessPostControlRisk);
+            AppDriver.TapButton(Strings.ProposedControlsTextAssessPostControlRisk);
             AppDriver.Answer(true, Strings.ProposedControlsMessageEmptyCollection);
 
-            TapButton(Strings.ProposedControlsTextProposeNewControl);
-            TapButton(Strings.PCRAButtonAddControl);
+            AppDriver.TapButton(Strings.ProposedControlsTextProposeNewControl);
+            AppDriver.TapButton(Strings.PCRAButtonAddControl);
             AppDriver.Answer(true, Strings.WorkDetailsSomeFieldsNotSetMessage);
             AppDriver.WaitFor(() => AppDriver.All<LineLabel>().All(row => !row.ShouldShowError));
             FillControl(Names[0], "Isolate", "Ann");
@@ -53,8 +53,8 @@ namespace RiskApp.Tests.App
 
             AppDriver.Tap(AppDriver.Find<LineLabelWithLabel>(l => l.Text == Names[1]));
             AppDriver.WaitFor(() => AppDriver.ViewModel<AddProposedControlViewModel>().ProposedControl?.Description == "Train");
-            Type(AppDriver.Find<Editor>(e => true), "Train twice");
-            TapButton(Strings.PCRAButtonAddControl);
+            AppDriver.Type(AppDriver.Find<Editor>(e => true), "Train twice");
+            AppDriver.TapButton(Strings.PCRAButtonAddControl);
             AppDriver.WaitFor(() => AppDriver.Page is ProposedControlsPage && controls.Count == 2 && controls[1].Description == "Train twice");
 
             AppDriver.TapIcon(AppDriver.Find<LineLabelWithLabel>(l => l.Text == Names[0]));
@@ -67,19 +67,19 @@ namespace RiskApp.Tests.App
         {
             ReachCurrentRisk();
             RateCurrentRisk();
-            TapButton(Strings.HazardRiskButtonProposeControls);
+            AppDriver.TapButton(Strings.HazardRiskButtonProposeControls);
             AppDriver.WaitFor(() => AppDriver.ViewModel<ProposedControlsViewModel>().Hazard != null);
             ProposeControl(Names[0], "Isolate", "Ann");
-            TapButton(Strings.ProposedControlsTextAssessPostControlRisk);
+            AppDriver.TapButton(Strings.ProposedControlsTextAssessPostControlRisk);
             AppDriver.WaitFor(() => AppDriver.ViewModel<PostControlRiskAssessmentViewModel>().Hazard != null);
 
-            TapButton(Strings.PCRAButtonAcceptRisk);
+            AppDriver.TapButton(Strings.PCRAButtonAcceptRisk);
             AppDriver.Answer(true, "Pick both, severity and likelihood.");
             AppDriver.WaitFor(() => AppDriver.All<LineLabel>().All(row => !row.ShouldShowError));
 
             RatePostControlRisk(1, 2);
             AppDriver.WaitFor(() => AppDriver.All<Label>().Any(l => l.Text == "6"));
-            TapButton(Strings.PCRAButtonAcceptRisk);
+            AppDriver.TapButton(Strings.PCRAButtonAcceptRisk);
             AppDriver.WaitFor(() => AppDriver.Page is TaskDetailsPage && AppDriver.Page.Navigation.NavigationStack.Count == 3);
             var task = AppDriver.ViewModel<TaskDetailsViewModel>().WorkTask;
             AppDriver.WaitFor(() => task.Hazards.Count == 1);
@@ -87,14 +87,14 @@ namespace RiskApp.Tests.App
 
             AppDriver.Tap(AppDriver.Find<LineLabelWithLabel>(l => l.Text == Names[0]));
             AppDriver.WaitFor(() => AppDriver.ViewModel<HazardDetailsViewModel>().TaskHazard != null);
-            TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
             AppDriver.WaitFor(() => AppDriver.ViewModel<HazardRiskViewModel>().Hazard != null);
-            TapButton(Strings.HazardRiskButtonProposeControls);
+            AppDriver.TapButton(Strings.HazardRiskButtonProposeControls);
             AppDriver.WaitFor(() => AppDriver.ViewModel<ProposedControlsViewModel>().Hazard != null);
-            TapButton(Strings.ProposedControlsTextAssessPostControlRisk);
+            AppDriver.TapButton(Strings.ProposedControlsTextAssessPostControlRisk);
             AppDriver.WaitFor(() => AppDriver.ViewModel<PostControlRiskAssessmentViewModel>().Hazard != null);
             RatePostControlRisk(2, 0);
-            TapButton(Strings.PCRAButtonAcceptRisk);
+            AppDriver.TapButton(Strings.PCRAButtonAcceptRisk);
             AppDriver.WaitFor(() => AppDriver.Page is TaskDetailsPage && task.Hazards.Count == 1 && task.Hazards[0].PostControlRiskFactor == 3);
             AssertRatings(task.Hazards[0], 3);
         }
@@ -114,7 +114,7 @@ namespace RiskApp.Tests.App
 
         private static void ProposeControl(string subCategory, string description, string responsible)
         {
-            TapButton(Strings.ProposedControlsTextProposeNewControl);
+            AppDriver.TapButton(Strings.ProposedControlsTextProposeNewControl);
             FillControl(subCategory, description, responsible);
         }
 
@@ -123,26 +123,26 @@ namespace RiskApp.Tests.App
             AppDriver.WaitFor(() => AppDriver.ViewModel<AddProposedControlViewModel>().ProposedControl != null);
             PickOn<AddProposedControlPage>(0, Category.Name);
             PickOn<AddProposedControlPage>(1, subCategory);
-            Type(AppDriver.Find<Editor>(e => true), description);
-            Type(AppDriver.Find<Entry>(e => true), responsible);
+            AppDriver.Type(AppDriver.Find<Editor>(e => true), description);
+            AppDriver.Type(AppDriver.Find<Entry>(e => true), responsible);
             AppDriver.OnMain(() => AppDriver.Find<DatePicker>(d => true).Date = new DateTime(2030, 5, 1));
-            TapButton(Strings.PCRAButtonAddControl);
+            AppDriver.TapButton(Strings.PCRAButtonAddControl);
             AppDriver.WaitFor(() => AppDriver.Page is ProposedControlsPage);
         }
 
         private static void ReachCurrentRisk()
         {
             AppDriver.Launch();
-            AppDriver.Tap(AppDriver.Find<TapAnimatedImage>(i => i.Source is FileImageSource f && f.File == "fab_plus.png"));
+            AppDriver.TapNewAssessment();
             AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage);
-            TapButton(Strings.WorkDetailsTextAddNewTask);
+            AppDriver.TapButton(Strings.WorkDetailsTextAddNewTask);
             AppDriver.WaitFor(() => AppDriver.ViewModel<TaskDetailsViewModel>().WorkTask != null);
-            Type(AppDriver.Find<Editor>(e => true), "Lift the panel");
-            TapButton(Strings.TaskDetailsTextAddNewHazard);
+            AppDriver.Type(AppDriver.Find<Editor>(e => true), "Lift the panel");
+            AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
             AppDriver.WaitFor(() => AppDriver.Page is HazardDetailsPage);
             PickOn<HazardDetailsPage>(0, Category.Name);
             PickOn<HazardDetailsPage>(1, Names[0]);
-            TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
+            AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
             AppDriver.WaitFor(() => AppDriver.Page is HazardRiskPage);
         }
 
@@ -159,16 +159,6 @@ namespace RiskApp.Tests.App
             AppDriver.WaitFor(() => AppDriver.Page is PickerPage);
             AppDriver.Pick(item);
             AppDriver.WaitFor(() => AppDriver.Page is TPage);
-        }
-
-        private static void TapButton(string text)
-        {
-            AppDriver.Tap(AppDriver.Find<Button>(b => b.Text == text));
-        }
-
-        private static void Type(InputView input, string text)
-        {
-            AppDriver.OnMain(() => input.Text = text);
         }
     }
 }

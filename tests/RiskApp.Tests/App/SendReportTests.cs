@@ -31,7 +31,7 @@ namespace RiskApp.Tests.App
         {
             HostDevice.GrantedPermissions = new HashSet<string> { Storage };
             AppDriver.Launch();
-            AppDriver.Tap(AppDriver.Find<TapAnimatedImage>(i => i.Source is FileImageSource f && f.File == "fab_plus.png"));
+            AppDriver.TapNewAssessment();
             var details = AppDriver.ViewModel<WorkDetailsViewModel>();
             AppDriver.WaitFor(() => details.Assessment != null);
 
@@ -46,7 +46,7 @@ namespace RiskApp.Tests.App
             PressSend();
             AppDriver.Answer(true, Strings.WorkDetailsWorkDescriptionNotSetMessage);
 
-            AppDriver.OnMain(() => AppDriver.All<CustomEditor>().Single().Text = "Replace the cable");
+            AppDriver.Type(AppDriver.All<CustomEditor>().Single(), "Replace the cable");
             PressSend();
             AppDriver.Answer(true, Strings.WorkDetailsNotEnoughtTasksMessage);
 
@@ -130,10 +130,7 @@ namespace RiskApp.Tests.App
             AppDriver.WaitFor(() => AppDriver.Page is SentHazardDetailsPage && shown.All(HostDevice.Describe().Contains));
         }
 
-        private static void PressSend()
-        {
-            AppDriver.Tap(AppDriver.Find<TapAnimatedButton>(b => b.Text == Strings.WorkDetailsTextSend));
-        }
+        private static void PressSend() => AppDriver.TapButton(Strings.WorkDetailsTextSend);
 
         /// <summary>
         /// Stores the assessments before the app is launched again on the same data, then opens the
