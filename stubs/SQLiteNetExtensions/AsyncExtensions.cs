@@ -116,11 +116,14 @@ namespace SQLiteNetExtensionsAsync.Extensions
             foreach (var relation in Relations(c, parent.GetType()))
             {
                 var children = ((IEnumerable)relation.List.GetValue(parent))?.Cast<object>().ToList() ?? new List<object>();
-                foreach (var child in children.Where(_ => relation.Cascade.HasFlag(CascadeOperation.CascadeInsert)))
+                if (relation.Cascade.HasFlag(CascadeOperation.CascadeInsert))
                 {
-                    relation.ForeignKey.Property.SetValue(child, KeyOf(c, parent));
-                    if (replace) c.InsertOrReplace(child); else c.Insert(child);
-                    if (recursive) WriteChildren(c, child, replace, true);
+                    foreach (var child in children)
+                    {
+                        relation.ForeignKey.Property.SetValue(child, KeyOf(c, parent));
+                        if (replace) c.InsertOrReplace(child); else c.Insert(child);
+                        if (recursive) WriteChildren(c, child, replace, true);
+                    }
                 }
 
                 // A child that left the list no longer belongs to this parent.
