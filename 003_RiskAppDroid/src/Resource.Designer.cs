@@ -663,6 +663,30 @@ namespace RiskApp.Droid {
 			// aapt resource value: 0x7f020000
 			public const int entryBg = 2130837504;
 			
+			// aapt resource value: 0x7f020001
+			public const int fab_plus = 2130837505;
+			
+			// aapt resource value: 0x7f020002
+			public const int iconback = 2130837506;
+			
+			// aapt resource value: 0x7f020003
+			public const int icondel = 2130837507;
+			
+			// aapt resource value: 0x7f020004
+			public const int icondelete = 2130837508;
+			
+			// aapt resource value: 0x7f020005
+			public const int icondraft = 2130837509;
+			
+			// aapt resource value: 0x7f020006
+			public const int icondrop_1 = 2130837510;
+			
+			// aapt resource value: 0x7f020007
+			public const int iconempty = 2130837511;
+			
+			// aapt resource value: 0x7f020008
+			public const int iconsent = 2130837512;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
