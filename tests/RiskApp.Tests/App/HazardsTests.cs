@@ -33,9 +33,10 @@ namespace RiskApp.Tests.App
             OpenNewTask();
             AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
             var hazard = AppDriver.ViewModel<HazardDetailsViewModel>();
+            AppDriver.WaitFor(() => hazard.TaskHazard != null);
 
             AppDriver.TapButton(Strings.HazardDetailsButtonAddNewControl);
-            AppDriver.ViewModel<AddControlViewModel>();
+            AppDriver.WaitFor(() => AppDriver.ViewModel<AddControlViewModel>().Control != null);
             Choose(0, "Health Hazards");
             Choose(1, "Asbestos");
             Type(0, "Masks");
@@ -63,13 +64,13 @@ namespace RiskApp.Tests.App
             var hazard = AppDriver.ViewModel<HazardDetailsViewModel>();
             AppDriver.WaitFor(() => Line(0).Text == "Electricity" && Line(1).Text == "Arcing");
             AppDriver.TapButton(Strings.HazardDetailsButtonAddNewControl);
-            AppDriver.ViewModel<AddControlViewModel>();
+            AppDriver.WaitFor(() => AppDriver.ViewModel<AddControlViewModel>().Control != null);
             Choose(0, "Health Hazards");
             Choose(1, "Asbestos");
             AppDriver.TapButton(Strings.AddControlTextAddControl);
             AppDriver.WaitFor(() => AppDriver.Page is HazardDetailsPage && hazard.TaskHazard.Controls.Count == 1);
             AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
-            AppDriver.ViewModel<HazardRiskViewModel>();
+            AppDriver.WaitFor(() => AppDriver.ViewModel<HazardRiskViewModel>().Hazard != null);
             Choose(0, Strings.SeverityFifthValue);
             Assert.Contains("20", HostDevice.Describe());
             AppDriver.TapButton(Strings.HazardRiskButtonAcceptRisk);
@@ -94,7 +95,7 @@ namespace RiskApp.Tests.App
         {
             OpenNewTask();
             AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
-            AppDriver.ViewModel<HazardDetailsViewModel>();
+            AppDriver.WaitFor(() => AppDriver.ViewModel<HazardDetailsViewModel>().TaskHazard != null);
 
             AppDriver.Tap(Line(1));
             AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
@@ -109,7 +110,7 @@ namespace RiskApp.Tests.App
 
             Choose(1, "Arcing");
             AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
-            AppDriver.ViewModel<HazardRiskViewModel>();
+            AppDriver.WaitFor(() => AppDriver.ViewModel<HazardRiskViewModel>().Hazard != null);
             Choose(0, Strings.SeverityFirstValue);
             AppDriver.TapButton(Strings.HazardRiskButtonAcceptRisk);
             AppDriver.Answer(true, Strings.WorkDetailsSomeFieldsNotSetMessage);
@@ -123,7 +124,7 @@ namespace RiskApp.Tests.App
         {
             AppDriver.Launch();
             AppDriver.TapNewAssessment();
-            AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage);
+            AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage && AppDriver.ViewModel<WorkDetailsViewModel>().Assessment != null);
             AppDriver.TapButton(Strings.WorkDetailsTextAddNewTask);
             var task = AppDriver.ViewModel<TaskDetailsViewModel>();
             AppDriver.WaitFor(() => task.WorkTask != null);
@@ -137,13 +138,13 @@ namespace RiskApp.Tests.App
         private static void AddHazard(string category, string subCategory, string severity, string likelihood)
         {
             AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
-            AppDriver.ViewModel<HazardDetailsViewModel>();
+            AppDriver.WaitFor(() => AppDriver.ViewModel<HazardDetailsViewModel>().TaskHazard != null);
             Choose(0, category);
             Choose(1, subCategory);
             Type(0, "Sparks at the panel");
             Type(1, "Burns");
             AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
-            AppDriver.ViewModel<HazardRiskViewModel>();
+            AppDriver.WaitFor(() => AppDriver.ViewModel<HazardRiskViewModel>().Hazard != null);
             Choose(0, severity);
             Choose(1, likelihood);
             AppDriver.TapButton(Strings.HazardRiskButtonAcceptRisk);

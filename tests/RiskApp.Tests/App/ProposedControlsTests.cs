@@ -134,16 +134,16 @@ namespace RiskApp.Tests.App
         {
             AppDriver.Launch();
             AppDriver.TapNewAssessment();
-            AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage);
+            AppDriver.WaitFor(() => AppDriver.Page is WorkDetailsPage && AppDriver.ViewModel<WorkDetailsViewModel>().Assessment != null);
             AppDriver.TapButton(Strings.WorkDetailsTextAddNewTask);
             AppDriver.WaitFor(() => AppDriver.ViewModel<TaskDetailsViewModel>().WorkTask != null);
             AppDriver.Type(AppDriver.Find<Editor>(e => true), "Lift the panel");
             AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
-            AppDriver.WaitFor(() => AppDriver.Page is HazardDetailsPage);
+            AppDriver.WaitFor(() => AppDriver.Page is HazardDetailsPage && AppDriver.ViewModel<HazardDetailsViewModel>().TaskHazard != null);
             PickOn<HazardDetailsPage>(0, Category.Name);
             PickOn<HazardDetailsPage>(1, Names[0]);
             AppDriver.TapButton(Strings.HazardDetailsButtonAssessCurrentRisk);
-            AppDriver.WaitFor(() => AppDriver.Page is HazardRiskPage);
+            AppDriver.WaitFor(() => AppDriver.Page is HazardRiskPage && AppDriver.ViewModel<HazardRiskViewModel>().Hazard != null);
         }
 
         private static void RateCurrentRisk()
