@@ -64,6 +64,13 @@ namespace RiskApp.Droid
             messenger.Publish(new AssessmentsNeedsReloadMessage(this));
         }
 
+        protected override void OnDestroy()
+        {
+            // The Forms event is static, so this activity's handler is released with it.
+            Forms.ViewInitialized -= FormsOnViewInitialized;
+            base.OnDestroy();
+        }
+
         private void EnsureFontsLoaded()
         {
             // Fonts are loaded once, on the first view, and reused after that.

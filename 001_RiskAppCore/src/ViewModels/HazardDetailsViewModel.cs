@@ -279,7 +279,10 @@ namespace RiskApp.Core.ViewModels
         private void SelectCategoryAction()
         {
             // The token is kept in a field so the handler can unsubscribe itself after the first
-            // selection, making each picker opening a one-shot subscription.
+            // selection, making each picker opening a one-shot subscription. A picker left without
+            // a choice keeps its subscription until the next opening disposes it.
+            _selectCategoryToken?.Dispose();
+            _selectSubCategoryToken?.Dispose();
             _selectCategoryToken = _messenger.Subscribe<PickerSelectionChanged>(p =>
             {
                 SelectedGenericHazard = Hazards.GetGenericHazard(p.Picked);
@@ -299,6 +302,8 @@ namespace RiskApp.Core.ViewModels
             if (SelectedGenericHazard == null)
                 return;
 
+            _selectCategoryToken?.Dispose();
+            _selectSubCategoryToken?.Dispose();
             _selectSubCategoryToken = _messenger.Subscribe<PickerSelectionChanged>(p =>
             {
                 SelectedHazard = SelectedGenericHazard.GetHazard(p.Picked);

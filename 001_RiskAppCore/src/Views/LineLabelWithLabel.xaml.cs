@@ -274,8 +274,8 @@ namespace RiskApp.Core.Views
 			var shouldShowError = (bool)newValue;
 			var inputLabel = bindable as LineLabelWithLabel;
 			if (inputLabel == null) return;
-			// Only the false case changes the underline, and it paints it red.
-			if (!shouldShowError) inputLabel.FocusIndicatorView.Color = Color.Red;
+			// False paints the underline red, and true brings back the unfocused colour.
+			inputLabel.FocusIndicatorView.Color = shouldShowError ? inputLabel.UnfocusedIndicatorColor : Color.Red;
 		}
 
         static void OnSourcePropertyChanged(BindableObject bindable, object oldvalue, object newvalue)

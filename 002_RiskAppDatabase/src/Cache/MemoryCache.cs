@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
@@ -13,7 +13,7 @@ namespace RiskApp.Database.Cache
     /// </summary>
     public class MemoryCache : IMemoryCache
     {
-        private Dictionary<Type, string> data = new Dictionary<Type, string>();
+        private ConcurrentDictionary<Type, string> data = new ConcurrentDictionary<Type, string>();
         private SemaphoreSlim _semaphore = new SemaphoreSlim(1);
 
         async private Task ReplaceObject<T>(T entity) where T : BaseBindableObject
@@ -45,7 +45,7 @@ namespace RiskApp.Database.Cache
 
         public void Unstore<T>() where T : BaseBindableObject
         {
-            if (StoresEntity<T>()) data.Remove(typeof(T));
+            if (StoresEntity<T>()) data.TryRemove(typeof(T), out _);
         }
 
         async public Task<T> GetStored<T>() where T : BaseBindableObject

@@ -11,9 +11,9 @@ namespace RiskApp.Droid.Services
         public CultureInfo GetCurrentCultureInfo()
         {
             var androidLocale = Locale.Default;
-            // Java locales use underscores and .NET culture names use hyphens, so en_GB becomes
-            // en-GB.
-            var netLanguage = androidLocale.ToString().Replace("_", "-");
+            // The BCP 47 tag is a .NET culture name: en_GB gives en-GB, and zh_CN_#Hans gives
+            // zh-Hans-CN.
+            var netLanguage = androidLocale.ToLanguageTag();
             return new CultureInfo(netLanguage);
         }
     }

@@ -17,7 +17,7 @@ namespace RiskApp.Droid.ViewRenderers
             base.OnElementChanged(e);
             // Alpha 0 hides the native underline. Mutate keeps the change on this control's
             // drawable, not the shared one.
-            Control.Background.Mutate().Alpha = 0;
+            if (Control?.Background != null) Control.Background.Mutate().Alpha = 0;
 
             if (Control != null)
             {

@@ -48,8 +48,8 @@ namespace RiskApp.Droid.ViewRenderers
                 var file = Element.Source as FileImageSource;
                 if (file != null)
                 {
-                    // Any exception leaves loadDone false, so the handler path below loads the
-                    // image instead.
+                    // Any exception, or a name with no packaged drawable (id 0), leaves loadDone
+                    // false, so the handler path below loads the image instead.
                     try
                     {
                         // The text before the first dot is the drawable name: icon.png gives icon,
@@ -57,7 +57,7 @@ namespace RiskApp.Droid.ViewRenderers
                         var onlyname = file.File.Split('.').First();
                         var identifier = Resources.GetIdentifier(onlyname, "drawable", Context.PackageName);
                         image.SetImageResource(identifier);
-                        loadDone = true;
+                        loadDone = identifier != 0;
                     }
                     catch
                     {
@@ -66,8 +66,9 @@ namespace RiskApp.Droid.ViewRenderers
                 SetNativeControl(image);
             }
 
-            // Only a skipped or failed resource lookup falls back to the async handlers.
-            if (!loadDone)
+            // Only a skipped or failed resource lookup falls back to the async handlers, and only
+            // while there is an element to load for.
+            if (!loadDone && e.NewElement != null)
             {
                 UpdateBitmap(e.OldElement);
             }

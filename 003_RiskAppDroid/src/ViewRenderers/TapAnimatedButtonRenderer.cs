@@ -14,11 +14,13 @@ namespace RiskApp.Droid.ViewRenderers
         {
             base.OnElementChanged(e);
             // Runs once per renderer: adds 20 to the height and squares the corners, so later
-            // element changes do not keep growing it.
+            // element changes do not keep growing it. The button is not laid out yet, so its
+            // natural height is measured first.
             if (!_viewFixed)
             {
                 _viewFixed = true;
-                Control.SetHeight(Control.Height + 20);
+                Control.Measure(0, 0);
+                Control.SetHeight(Control.MeasuredHeight + 20);
                 e.NewElement.BorderRadius = 0;
             }
         }

@@ -45,12 +45,15 @@ namespace Android.Views
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public bool Focusable { get; set; } = true;
         public int Height { get; protected set; }
+        public int MeasuredHeight { get; private set; }
         public IViewParent Parent { get; internal set; }
 
         public event EventHandler Click;
         public event EventHandler<TouchEventArgs> Touch;
 
         public void SetPadding(int left, int top, int right, int bottom) { }
+        // Nothing is laid out on the stand-in: a view measures at the height it was given.
+        public void Measure(int widthMeasureSpec, int heightMeasureSpec) => MeasuredHeight = Height;
         public void SetBackgroundResource(int resid) => Background = new Drawable();
         public void SetBackgroundDrawable(Drawable d) => Background = d;
         public virtual void Invalidate() { }

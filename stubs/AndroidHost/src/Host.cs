@@ -48,6 +48,10 @@ namespace Android.Host
 
         public static string DataFolder { get; set; } = NewFolder();
         public static string StorageFolder { get; set; } = NewFolder();
+        /// <summary>
+        /// The device's language setting as a BCP 47 tag; null takes the machine's culture.
+        /// </summary>
+        public static string Language { get; set; }
         public static HashSet<string> GrantedPermissions { get; set; } = new HashSet<string>();
         public static List<StartedIntent> Intents { get; } = new List<StartedIntent>();
         public static List<PermissionRequest> PermissionRequests { get; } = new List<PermissionRequest>();
@@ -91,6 +95,11 @@ namespace Android.Host
             CurrentActivity.PerformPause();
             CurrentActivity.PerformResume();
         }), null);
+
+        /// <summary>
+        /// The device's back key, handed to the app's main page as Forms' activity does.
+        /// </summary>
+        public static void Back() => MainThread.Send(_ => _app?.MainPage?.SendBackButtonPressed(), null);
 
         public static void Answer(bool accept)
         {

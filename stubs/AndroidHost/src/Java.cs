@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Java bindings (device, not rebuilt): Java.Lang.Object, Java.IO.File, Java.Util.Locale.
 using System;
 using System.Globalization;
+using System.Linq;
 
 namespace Java.Lang
 {
@@ -30,12 +31,23 @@ namespace Java.Util
 {
     public class Locale : Java.Lang.Object
     {
-        private readonly string _name;
+        private readonly string _tag;
 
-        private Locale(string name) => _name = name;
+        private Locale(string tag) => _tag = tag;
 
-        public static Locale Default => new Locale(CultureInfo.CurrentCulture.Name.Replace("-", "_"));
+        public static Locale Default => new Locale(Android.Host.Device.Language ?? CultureInfo.CurrentCulture.Name);
 
-        public override string ToString() => _name;
+        /// <summary>
+        /// Java's form: language_COUNTRY, then _#Script for a locale with a script (zh-Hans-CN gives zh_CN_#Hans).
+        /// </summary>
+        public override string ToString()
+        {
+            var parts = _tag.Split('-');
+            var script = parts.Skip(1).FirstOrDefault(p => p.Length == 4);
+            var country = parts.Skip(1).FirstOrDefault(p => p.Length != 4);
+            return parts[0] + ((country ?? script) == null ? "" : "_" + country) + (script == null ? "" : "_#" + script);
+        }
+
+        public string ToLanguageTag() => _tag;
     }
 }

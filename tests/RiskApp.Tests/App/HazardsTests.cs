@@ -117,6 +117,24 @@ namespace RiskApp.Tests.App
             Assert.Equal((false, true), (Marked(0), Marked(1)));
         }
 
+        [Fact]
+        public void CategoryPickerLeftWithBackDoesNotTakeTheSubcategoryPick()
+        {
+            OpenNewTask();
+            AppDriver.TapButton(Strings.TaskDetailsTextAddNewHazard);
+            var hazard = AppDriver.ViewModel<HazardDetailsViewModel>();
+            AppDriver.WaitFor(() => hazard.TaskHazard != null);
+            Choose(0, "Electricity");
+            AppDriver.Tap(Line(0));
+            AppDriver.WaitFor(() => AppDriver.Page is PickerPage);
+            HostDevice.Back();
+            AppDriver.WaitFor(() => AppDriver.Page is HazardDetailsPage);
+
+            Choose(1, "Arcing");
+
+            Assert.Equal(("Electricity", "Arcing"), (hazard.SelectedGenericHazard?.Name, hazard.TaskHazard.Category?.Name));
+        }
+
         /// <summary>
         /// Opens Risk Assessments, taps +, then ADD NEW TASK, and types the task's description.
         /// </summary>

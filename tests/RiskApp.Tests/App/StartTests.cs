@@ -37,6 +37,21 @@ namespace RiskApp.Tests.App
         }
 
         [Fact]
+        public void AppStartsOnADeviceSetToALanguageWithAScript()
+        {
+            HostDevice.Language = "zh-Hans-CN";
+            try
+            {
+                AppDriver.Launch();
+                Assert.Contains("Risk Assessments", HostDevice.Describe());
+            }
+            finally
+            {
+                HostDevice.Language = null;
+            }
+        }
+
+        [Fact]
         public void SettingsKeepTheTokens()
         {
             Settings.AccessToken = "access-1";

@@ -43,7 +43,7 @@ namespace RiskApp.Tests.Database
                     PostControlSeverity = RiskScoring.Severity[0],
                     PostControlLikelihood = RiskScoring.Likelihood[1]
                 };
-                hazard.Controls.Add(new ControlPO { Category = Hazards.GetGenericHazard(2).GetHazard(0), Description = "Guard" });
+                hazard.Controls.Add(new ControlPO { Category = Hazards.GetHazard("Welding"), Description = "Guard" });
                 hazard.ProposedControls.Add(new ProposedControlPO
                 {
                     Category = Hazards.GetGenericHazard(3).GetHazard(0), Description = "Gloves", Responsible = "Carl", DueDate = new DateTime(2027, 1, 15)
@@ -67,7 +67,7 @@ namespace RiskApp.Tests.Database
             var hazard = stored.WorkTasks[1].Hazards.Single();
             Assert.Equal(Hazards.GetGenericHazard(1).GetHazard(1).Id, hazard.Category.Id);
             Assert.Equal(("Hazard 1", "Injury", 12, 2), (hazard.Description, hazard.Consequence, hazard.RiskFactor, hazard.PostControlRiskFactor));
-            Assert.Equal("Guard", hazard.Controls.Single().Description);
+            Assert.Equal(("Guard", "Welding"), (hazard.Controls.Single().Description, hazard.Controls.Single().Category.Name));
             var proposed = hazard.ProposedControls.Single();
             Assert.Equal(("Gloves", "Carl", new DateTime(2027, 1, 15)), (proposed.Description, proposed.Responsible, proposed.DueDate));
         }
