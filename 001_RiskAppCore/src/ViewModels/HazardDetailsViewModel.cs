@@ -281,8 +281,7 @@ namespace RiskApp.Core.ViewModels
             // The token is kept in a field so the handler can unsubscribe itself after the first
             // selection, making each picker opening a one-shot subscription. A picker left without
             // a choice keeps its subscription until the next opening disposes it.
-            _selectCategoryToken?.Dispose();
-            _selectSubCategoryToken?.Dispose();
+            DisposeSubscriptions();
             _selectCategoryToken = _messenger.Subscribe<PickerSelectionChanged>(p =>
             {
                 SelectedGenericHazard = Hazards.GetGenericHazard(p.Picked);
@@ -302,8 +301,7 @@ namespace RiskApp.Core.ViewModels
             if (SelectedGenericHazard == null)
                 return;
 
-            _selectCategoryToken?.Dispose();
-            _selectSubCategoryToken?.Dispose();
+            DisposeSubscriptions();
             _selectSubCategoryToken = _messenger.Subscribe<PickerSelectionChanged>(p =>
             {
                 SelectedHazard = SelectedGenericHazard.GetHazard(p.Picked);

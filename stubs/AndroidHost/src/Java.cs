@@ -1,7 +1,6 @@
 // Stand-in for Mono.Android's Java bindings (device, not rebuilt): Java.Lang.Object, Java.IO.File, Java.Util.Locale.
 using System;
 using System.Globalization;
-using System.Linq;
 
 namespace Java.Lang
 {
@@ -36,17 +35,6 @@ namespace Java.Util
         private Locale(string tag) => _tag = tag;
 
         public static Locale Default => new Locale(Android.Host.Device.Language ?? CultureInfo.CurrentCulture.Name);
-
-        /// <summary>
-        /// Java's form: language_COUNTRY, then _#Script for a locale with a script (zh-Hans-CN gives zh_CN_#Hans).
-        /// </summary>
-        public override string ToString()
-        {
-            var parts = _tag.Split('-');
-            var script = parts.Skip(1).FirstOrDefault(p => p.Length == 4);
-            var country = parts.Skip(1).FirstOrDefault(p => p.Length != 4);
-            return parts[0] + ((country ?? script) == null ? "" : "_" + country) + (script == null ? "" : "_#" + script);
-        }
 
         public string ToLanguageTag() => _tag;
     }
