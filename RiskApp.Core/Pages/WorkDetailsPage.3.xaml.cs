@@ -1,9 +1,0 @@
-using RiskApp.Core.Infrastructure;
-using Xamarin.Forms;
-
-namespace RiskApp.Core.Pages
-{
-    public partial class WorkDetailsPage : BaseView
-    {
-    }
-}
