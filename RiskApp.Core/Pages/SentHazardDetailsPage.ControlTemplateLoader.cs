@@ -33,7 +33,7 @@ namespace RiskApp.Core.Pages
                 // The row's own item is passed as the parameter, so the command knows which
                 // control to open; the delete binding below does the same.
                 element.SetBinding(LineLabelWithLabel.FocusCommandParameterProperty, new Binding("."));
-                element.SetValue(LineLabelWithLabel.FocusedIndicatorColorProperty, new Color(0.24705882370471954, 0.5254902243614197, 0.8509804010391235, 1));
+                element.SetValue(LineLabelWithLabel.FocusedIndicatorColorProperty, Color.FromRgb(63, 134, 217));
 
                 element.SetBinding(LineLabelWithLabel.ImageTapCommandProperty, new Binding("BindingContext.DeleteControlCommand", source: view));
                 element.SetBinding(LineLabelWithLabel.ImageTapCommandParameterProperty, new Binding("."));
@@ -46,7 +46,7 @@ namespace RiskApp.Core.Pages
 
                 element.SetBinding(LineLabelWithLabel.TextProperty, new Binding("Category.Name", BindingMode.TwoWay));
                 element.SetValue(LineLabelWithLabel.TextColorProperty, Color.Black);
-                element.SetValue(LineLabelWithLabel.UnfocusedIndicatorColorProperty, new Color(0.6039215922355652, 0.6039215922355652, 0.6039215922355652, 1));
+                element.SetValue(LineLabelWithLabel.UnfocusedIndicatorColorProperty, Color.FromRgb(154, 154, 154));
                 return element;
             }
 

@@ -11,8 +11,8 @@ namespace RiskApp.Core.Views
 			{
 				// Shrinks to 85% then restores, each step taking 20 ms, so the whole pulse lasts
 				// about 40 ms.
-				await view.ScaleTo(0.85, 20u, Easing.CubicOut);
-				await view.ScaleTo(1, 20u, Easing.CubicIn);
+				await view.ScaleTo(0.85, 20, Easing.CubicOut);
+				await view.ScaleTo(1, 20, Easing.CubicIn);
 			}
 			catch
 			{

@@ -34,21 +34,21 @@ namespace RiskApp.Core.Views
 					imageTapCommand.Execute(ImageTapCommandParameter);
 				}
 			};
-			((global::System.Collections.Generic.ICollection<IGestureRecognizer>)base.GestureRecognizers).Add(tapGestureRecognizer);
+			GestureRecognizers.Add(tapGestureRecognizer);
 		}
 
 		private static void EnabledPropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
 		{
-			bool flag = (bool)newvalue;
+			bool enabled = (bool)newvalue;
 			DisableImage disableImage = bindable as DisableImage;
 			if (disableImage == null)
 			{
 				return;
 			}
-			disableImage.IsEnabled = flag;
+			disableImage.IsEnabled = enabled;
 			// Disabling sets opacity to 0 rather than dimming, so the image disappears but still
 			// takes up its layout space.
-			disableImage.Opacity = (double)((!flag) ? 0 : 1);
+			disableImage.Opacity = enabled ? 1 : 0;
 		}
 
 		public bool Enabled

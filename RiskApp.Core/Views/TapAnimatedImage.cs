@@ -41,10 +41,9 @@ namespace RiskApp.Core.Views
 
 		public TapAnimatedImage()
 		{
-			global::System.Collections.Generic.ICollection<IGestureRecognizer> gestureRecognizers = base.GestureRecognizers;
-			TapGestureRecognizer item = new TapGestureRecognizer();
+			TapGestureRecognizer tapGestureRecognizer = new TapGestureRecognizer();
 			DRAVEVIOAnimations animations = new DRAVEVIOAnimations();
-			item.Tapped += async delegate
+			tapGestureRecognizer.Tapped += async delegate
 			{
 				// An image with no Source ignores taps, and so does any tap during the animation
 				// or the two-second lockout.
@@ -66,7 +65,7 @@ namespace RiskApp.Core.Views
 				await Task.Delay(2000);
 				enabled = true;
 			};
-			gestureRecognizers.Add(item);
+			GestureRecognizers.Add(tapGestureRecognizer);
 		}
 	}
 }

@@ -15,8 +15,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
         public AtRiskGroupsHazards()
         {
             // This adds into the base list in place. The property exposes no replacement list.
-            var list = Values;
-            list.AddRange(new List<Hazard>
+            Values.AddRange(new List<Hazard>
                           {
                               new Hazard(Id, "Disabled workers",
                                   Guid.Parse("CBF199FA-180F-4A52-A291-DE4FD0DEF76B")),

@@ -12,8 +12,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
         {
             // This fills the list inherited from the base. The Guids below identify saved choices
             // and must stay fixed.
-            var list = Values;
-            list.AddRange(new List<Hazard>
+            Values.AddRange(new List<Hazard>
                           {
                               new Hazard(Id, "Collapse of ground",
                                   Guid.Parse("7D28B590-FDD8-4C96-93FA-63A881F48226")),

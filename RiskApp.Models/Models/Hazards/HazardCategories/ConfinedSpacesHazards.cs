@@ -11,8 +11,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
         public ConfinedSpacesHazards()
         {
             // The item Guids are persistent keys, so any new entry needs its own new Guid.
-            var list = Values;
-            list.AddRange(new List<Hazard>
+            Values.AddRange(new List<Hazard>
                           {
                               new Hazard(Id, "Flammable atmosphere",
                                   Guid.Parse("9745E2A6-680D-4434-80D2-2219C2B23312")),

@@ -12,8 +12,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
         {
             // The order here sets GetHazard(int) indexes and the order of HazardsNames. Inserting
             // an entry shifts the index of every later item.
-            var list = Values;
-            list.AddRange(new List<Hazard>
+            Values.AddRange(new List<Hazard>
                           {
                               new Hazard(Id, "Arcing", Guid.Parse("9D954FA5-DD98-45F3-B9C4-DC18B23888DC")),
                               new Hazard(Id, "Static electricity",

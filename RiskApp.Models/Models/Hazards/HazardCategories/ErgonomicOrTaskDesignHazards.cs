@@ -12,8 +12,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
         {
             // The names must stay distinct, because GetHazard(string) returns only the first
             // match.
-            var list = Values;
-            list.AddRange(new List<Hazard>
+            Values.AddRange(new List<Hazard>
                           {
                               new Hazard(Id, "Cramped / awkward position",
                                   Guid.Parse("24465A8C-4D57-4155-BDCA-7B6B170CF426")),

@@ -12,8 +12,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
         {
             // Items take their parent from Id, which is a constant override and readable during
             // construction.
-            var list = Values;
-            list.AddRange(new List<Hazard>
+            Values.AddRange(new List<Hazard>
                           {
                               new Hazard(Id, "Falling load / equipment from heights",
                                   Guid.Parse("DC680E0F-7BDC-4778-AC7B-3CF1C9EA0C5F")),

@@ -11,8 +11,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
         public FireAndExplosionHazards()
         {
             // The order sets the positions used by GetHazard(int) and HazardsNames.
-            var list = Values;
-            list.AddRange(new List<Hazard>
+            Values.AddRange(new List<Hazard>
                           {
                               new Hazard(Id, "Compressed air",
                                   Guid.Parse("C6B5ABE2-98C9-4F11-8A03-C71756C5A59C")),

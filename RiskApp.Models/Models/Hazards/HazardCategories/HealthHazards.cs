@@ -12,8 +12,7 @@ namespace RiskApp.Models.Models.Hazards.HazardCategories
         {
             // The order here sets indexes and the order of HazardsNames. The Guids are stored keys
             // and must stay fixed.
-            var list = Values;
-            list.AddRange(new List<Hazard>
+            Values.AddRange(new List<Hazard>
                           {
                               new Hazard(Id, "Asbestos", Guid.Parse("B67C495B-9F0F-484B-817A-6E0097EC6A2F")),
                               new Hazard(Id, "Contact with contaminated fluids / materials / water",
