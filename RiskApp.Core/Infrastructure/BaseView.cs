@@ -46,7 +46,7 @@ namespace RiskApp.Core.Infrastructure
                 var vm = (BaseViewModel) BindingContext;
                 vm.OnViewAppearing();
                 // Reassigned on every appearing because disappearing clears the yes/no callback.
-                vm.DisplayYesNoYesNoAlert = DisplayYesNoAlert;
+                vm.DisplayYesNoAlert = DisplayYesNoAlert;
                 vm.DisplayOkAlert = DisplayOkAlert;
             }
         }
@@ -59,7 +59,7 @@ namespace RiskApp.Core.Infrastructure
             {
                 var vm = (BaseViewModel) BindingContext;
                 vm.OnViewDisappearing();
-                vm.DisplayYesNoYesNoAlert = null;
+                vm.DisplayYesNoAlert = null;
             }
         }
         protected override bool OnBackButtonPressed()

@@ -11,7 +11,7 @@ namespace RiskApp.Core.Infrastructure
     {
         private readonly IMvxMessenger _messenger;
 
-        public DisplayYesNoAlertDelegate DisplayYesNoYesNoAlert;
+        public DisplayYesNoAlertDelegate DisplayYesNoAlert;
         public DisplayOkAlertDelegate DisplayOkAlert;
 
         private bool _isBusy;

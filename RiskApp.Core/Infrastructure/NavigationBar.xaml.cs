@@ -94,69 +94,69 @@ namespace RiskApp.Core.Infrastructure
 
         static void OnLeftImageTapCommandPropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var Text = bindable as NavigationBar;
+            var navBar = bindable as NavigationBar;
 
-            if (Text == null)
+            if (navBar == null)
             {
                 return;
             }
 
-            Text.LeftImageButton.ImageTapCommand = newvalue as ICommand;
+            navBar.LeftImageButton.ImageTapCommand = newvalue as ICommand;
             // The parameter has no change callback and is read only here, so the button gets the
             // value it holds when the command is set. Assign the parameter before the command.
-            Text.LeftImageButton.ImageTapCommandParameter = Text.LeftImageTapCommandParameter;
+            navBar.LeftImageButton.ImageTapCommandParameter = navBar.LeftImageTapCommandParameter;
         }
 
         static void OnRightImageTapCommandPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var Text = bindable as NavigationBar;
+            var navBar = bindable as NavigationBar;
 
-            if (Text == null)
+            if (navBar == null)
             {
                 return;
             }
 
-            Text.RightImageButton.ImageTapCommand = newValue as ICommand;
+            navBar.RightImageButton.ImageTapCommand = newValue as ICommand;
             // The parameter has no change callback and is read only here, so the button gets the
             // value it holds when the command is set. Assign the parameter before the command.
-            Text.RightImageButton.ImageTapCommandParameter = Text.RightImageTapCommandParameter;
+            navBar.RightImageButton.ImageTapCommandParameter = navBar.RightImageTapCommandParameter;
         }
 
         static void OnRightImagePropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var Text = bindable as NavigationBar;
+            var navBar = bindable as NavigationBar;
 
-            if (Text == null)
+            if (navBar == null)
             {
                 return;
             }
 
-            Text.RightImageButton.Source = newvalue as ImageSource;
+            navBar.RightImageButton.Source = newvalue as ImageSource;
         }
 
         static void OnLeftImagePropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var Text = bindable as NavigationBar;
+            var navBar = bindable as NavigationBar;
 
-            if (Text == null)
+            if (navBar == null)
             {
                 return;
             }
 
-            Text.LeftImageButton.Source = newvalue as ImageSource;
+            navBar.LeftImageButton.Source = newvalue as ImageSource;
         }
 
         static void TextPropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var Text = bindable as NavigationBar;
+            var navBar = bindable as NavigationBar;
 
-            if (Text == null)
+            if (navBar == null)
             {
                 return;
             }
 
             // A non-string value clears the label because "as" yields null.
-            Text.LabelTitle.Text = newvalue as String;
+            navBar.LabelTitle.Text = newvalue as String;
         }
 
         #endregion

@@ -59,15 +59,13 @@ namespace RiskApp.Core.Services
         /// </summary>
         public async Task<string> GenerateReport(AssessmentPO assessment)
         {
-            string path;
             await _maintainer.CreateNew(TemplateName);
 
             CreateWorkDetailsSheet(assessment);
             CreateHazardDetailsSheets(assessment);
             CreateDataDumpSheet(assessment);
 
-            path = await _maintainer.Save();
-            return path;
+            return await _maintainer.Save();
         }
 
         /// <summary>
@@ -209,10 +207,9 @@ namespace RiskApp.Core.Services
         /// </summary>
         private void CreateHazardDetailsSheets(AssessmentPO assessment)
         {
-            // This value is passed as the sheet index on every call below. It starts at 2 because
-            // sheet 1 holds work details, and it rises by one per hazard, so it follows the sheet
-            // just added.
-            int currentRow = 2;
+            // The sheet index starts at 2 because sheet 1 holds work details, and it rises by one
+            // per hazard, so it follows the sheet just added.
+            int sheetIndex = 2;
             int currentTaskNumber = 1;
             // Hazard numbers restart at 1 for each task, so names like "Hazard 1 (Task 2)" are
             // unique only together with the task number.
@@ -224,134 +221,134 @@ namespace RiskApp.Core.Services
                     // Existing control rows begin at row 16, just below their labels on row 15.
                     // Everything further down shifts with the number of controls N and proposed
                     // controls M.
-                    int firstRow = 16;
+                    int row = 16;
                     _maintainer.AddNewSheet();
                     _maintainer.SetSheetName(_maintainer.SheetsCount, $"{Strings.Hazard} {currentHazardNumber} ({Strings.Task} {currentTaskNumber})");
 
                     // Merge cells
-                    _maintainer.MergeCells(currentRow, 1, 3, 3, 8);
-                    _maintainer.MergeCells(currentRow, 4, 3, 4, 8);
-                    _maintainer.MergeCells(currentRow, 5, 3, 5, 8);
-                    _maintainer.MergeCells(currentRow, 7, 3, 7, 5);
-                    _maintainer.MergeCells(currentRow, 7, 6, 7, 8);
-                    _maintainer.MergeCells(currentRow, 8, 3, 8, 5);
-                    _maintainer.MergeCells(currentRow, 8, 6, 8, 8);
-                    _maintainer.MergeCells(currentRow, 10, 3, 10, 5);
-                    _maintainer.MergeCells(currentRow, 10, 6, 10, 8);
-                    _maintainer.MergeCells(currentRow, 11, 3, 11, 5);
-                    _maintainer.MergeCells(currentRow, 11, 6, 11, 8);
-                    _maintainer.MergeCells(currentRow, 13, 3, 14, 8);
-                    _maintainer.MergeCells(currentRow, 15, 3, 15, 4);
-                    _maintainer.MergeCells(currentRow, 15, 5, 15, 6);
-                    _maintainer.MergeCells(currentRow, 15, 7, 15, 8);
+                    _maintainer.MergeCells(sheetIndex, 1, 3, 3, 8);
+                    _maintainer.MergeCells(sheetIndex, 4, 3, 4, 8);
+                    _maintainer.MergeCells(sheetIndex, 5, 3, 5, 8);
+                    _maintainer.MergeCells(sheetIndex, 7, 3, 7, 5);
+                    _maintainer.MergeCells(sheetIndex, 7, 6, 7, 8);
+                    _maintainer.MergeCells(sheetIndex, 8, 3, 8, 5);
+                    _maintainer.MergeCells(sheetIndex, 8, 6, 8, 8);
+                    _maintainer.MergeCells(sheetIndex, 10, 3, 10, 5);
+                    _maintainer.MergeCells(sheetIndex, 10, 6, 10, 8);
+                    _maintainer.MergeCells(sheetIndex, 11, 3, 11, 5);
+                    _maintainer.MergeCells(sheetIndex, 11, 6, 11, 8);
+                    _maintainer.MergeCells(sheetIndex, 13, 3, 14, 8);
+                    _maintainer.MergeCells(sheetIndex, 15, 3, 15, 4);
+                    _maintainer.MergeCells(sheetIndex, 15, 5, 15, 6);
+                    _maintainer.MergeCells(sheetIndex, 15, 7, 15, 8);
 
-                    FormatCellAsHeader(currentRow, 1, 3, Strings.ExcelHazardDetails);
-                    FormatCellAsLabel(currentRow, 4, 3, Strings.ExcelTaskDescription);
-                    FormatCellAsValue(currentRow, 5, 3, task.Description);
+                    FormatCellAsHeader(sheetIndex, 1, 3, Strings.ExcelHazardDetails);
+                    FormatCellAsLabel(sheetIndex, 4, 3, Strings.ExcelTaskDescription);
+                    FormatCellAsValue(sheetIndex, 5, 3, task.Description);
 
-                    FormatCellAsLabel(currentRow, 7, 3, Strings.ExcelCategory);
-                    FormatCellAsLabel(currentRow, 7, 6, Strings.ExcelSubCategory);
-                    FormatCellAsValue(currentRow, 8, 3, hazard.Category.ParentName);
-                    FormatCellAsValue(currentRow, 8, 6, hazard.Category.Name);
-                    FormatCellAsLabel(currentRow, 10, 3, Strings.ExcelDescription);
-                    FormatCellAsLabel(currentRow, 10, 6, Strings.ExcelConsequence);
-                    FormatCellAsValue(currentRow, 11, 3, hazard.Description);
-                    FormatCellAsValue(currentRow, 11, 6, hazard.Consequence);
+                    FormatCellAsLabel(sheetIndex, 7, 3, Strings.ExcelCategory);
+                    FormatCellAsLabel(sheetIndex, 7, 6, Strings.ExcelSubCategory);
+                    FormatCellAsValue(sheetIndex, 8, 3, hazard.Category.ParentName);
+                    FormatCellAsValue(sheetIndex, 8, 6, hazard.Category.Name);
+                    FormatCellAsLabel(sheetIndex, 10, 3, Strings.ExcelDescription);
+                    FormatCellAsLabel(sheetIndex, 10, 6, Strings.ExcelConsequence);
+                    FormatCellAsValue(sheetIndex, 11, 3, hazard.Description);
+                    FormatCellAsValue(sheetIndex, 11, 6, hazard.Consequence);
                     
-                    FormatCellAsHeader(currentRow, 13, 3, Strings.ExcelExistingControls);
+                    FormatCellAsHeader(sheetIndex, 13, 3, Strings.ExcelExistingControls);
 
-                    FormatCellAsLabel(currentRow, 15, 3, Strings.ExcelCategory);
-                    FormatCellAsLabel(currentRow, 15, 5, Strings.ExcelSubCategory);
-                    FormatCellAsLabel(currentRow, 15, 7, Strings.ExcelDescription);
+                    FormatCellAsLabel(sheetIndex, 15, 3, Strings.ExcelCategory);
+                    FormatCellAsLabel(sheetIndex, 15, 5, Strings.ExcelSubCategory);
+                    FormatCellAsLabel(sheetIndex, 15, 7, Strings.ExcelDescription);
                     // Each control takes one row, with columns 3-4, 5-6 and 7-8 merged to line up
                     // with the labels on row 15.
                     foreach (ControlPO control in hazard.Controls)
                     {
-                        _maintainer.MergeCells(currentRow, firstRow, 3, firstRow, 4);
-                        _maintainer.MergeCells(currentRow, firstRow, 5, firstRow, 6);
-                        _maintainer.MergeCells(currentRow, firstRow, 7, firstRow, 8);
-                        FormatCellAsValue(currentRow, firstRow, 3, control.Category.ParentName);
-                        FormatCellAsValue(currentRow, firstRow, 5, control.Category.Name);
-                        FormatCellAsValue(currentRow, firstRow, 7, control.Description);
-                        firstRow++;
+                        _maintainer.MergeCells(sheetIndex, row, 3, row, 4);
+                        _maintainer.MergeCells(sheetIndex, row, 5, row, 6);
+                        _maintainer.MergeCells(sheetIndex, row, 7, row, 8);
+                        FormatCellAsValue(sheetIndex, row, 3, control.Category.ParentName);
+                        FormatCellAsValue(sheetIndex, row, 5, control.Category.Name);
+                        FormatCellAsValue(sheetIndex, row, 7, control.Description);
+                        row++;
                     }
 
                     // One blank row is left, so the risk labels land on row 17+N and their values
                     // on 18+N. With N = 2, that is rows 19 and 20.
-                    firstRow++;
-                    _maintainer.MergeCells(currentRow, firstRow, 3, firstRow, 4);
-                    _maintainer.MergeCells(currentRow, firstRow, 5, firstRow, 6);
-                    _maintainer.MergeCells(currentRow, firstRow, 7, firstRow, 8);
-                    FormatCellAsLabel(currentRow, firstRow, 3, Strings.ExcelSeverity);
-                    FormatCellAsLabel(currentRow, firstRow, 5, Strings.ExcelLikelihood);
-                    FormatCellAsLabel(currentRow, firstRow, 7, Strings.ExcelRiskFactor);
+                    row++;
+                    _maintainer.MergeCells(sheetIndex, row, 3, row, 4);
+                    _maintainer.MergeCells(sheetIndex, row, 5, row, 6);
+                    _maintainer.MergeCells(sheetIndex, row, 7, row, 8);
+                    FormatCellAsLabel(sheetIndex, row, 3, Strings.ExcelSeverity);
+                    FormatCellAsLabel(sheetIndex, row, 5, Strings.ExcelLikelihood);
+                    FormatCellAsLabel(sheetIndex, row, 7, Strings.ExcelRiskFactor);
 
-                    firstRow++;
-                    _maintainer.MergeCells(currentRow, firstRow, 3, firstRow, 4);
-                    _maintainer.MergeCells(currentRow, firstRow, 5, firstRow, 6);
-                    _maintainer.MergeCells(currentRow, firstRow, 7, firstRow, 8);
-                    FormatCellAsValue(currentRow, firstRow, 3, hazard.Severity.Description);
-                    FormatCellAsValue(currentRow, firstRow, 5, hazard.Likelihood.Description);
-                    FormatCellAsValue(currentRow, firstRow, 7, hazard.RiskFactor.ToString());
+                    row++;
+                    _maintainer.MergeCells(sheetIndex, row, 3, row, 4);
+                    _maintainer.MergeCells(sheetIndex, row, 5, row, 6);
+                    _maintainer.MergeCells(sheetIndex, row, 7, row, 8);
+                    FormatCellAsValue(sheetIndex, row, 3, hazard.Severity.Description);
+                    FormatCellAsValue(sheetIndex, row, 5, hazard.Likelihood.Description);
+                    FormatCellAsValue(sheetIndex, row, 7, hazard.RiskFactor.ToString());
 
                     // One more blank row is left. The proposed controls header spans two rows,
                     // 20+N and 21+N, and its column labels sit on 22+N.
-                    firstRow += 2;
-                    _maintainer.MergeCells(currentRow, firstRow, 3, firstRow + 1, 8);
-                    FormatCellAsHeader(currentRow, firstRow, 3, Strings.ExcelProposedControls);
-                    firstRow += 2;
+                    row += 2;
+                    _maintainer.MergeCells(sheetIndex, row, 3, row + 1, 8);
+                    FormatCellAsHeader(sheetIndex, row, 3, Strings.ExcelProposedControls);
+                    row += 2;
 
-                    _maintainer.MergeCells(currentRow, firstRow, 1, firstRow, 2);
-                    _maintainer.MergeCells(currentRow, firstRow, 3, firstRow, 4);
-                    _maintainer.MergeCells(currentRow, firstRow, 5, firstRow, 6);
-                    _maintainer.MergeCells(currentRow, firstRow, 7, firstRow, 8);
+                    _maintainer.MergeCells(sheetIndex, row, 1, row, 2);
+                    _maintainer.MergeCells(sheetIndex, row, 3, row, 4);
+                    _maintainer.MergeCells(sheetIndex, row, 5, row, 6);
+                    _maintainer.MergeCells(sheetIndex, row, 7, row, 8);
                     // The due date label spans columns 9-11, while the value rows below merge only
                     // columns 9-10.
-                    _maintainer.MergeCells(currentRow, firstRow, 9, firstRow, 11);
-                    FormatCellAsLabel(currentRow, firstRow, 1, Strings.ExcelCategory);
-                    FormatCellAsLabel(currentRow, firstRow, 3, Strings.ExcelSubCategory);
-                    FormatCellAsLabel(currentRow, firstRow, 5, Strings.ExcelDescription);
-                    FormatCellAsLabel(currentRow, firstRow, 7, Strings.ExcelResponsible);
-                    FormatCellAsLabel(currentRow, firstRow, 9, Strings.ExcelDueDate);
-                    firstRow++;
+                    _maintainer.MergeCells(sheetIndex, row, 9, row, 11);
+                    FormatCellAsLabel(sheetIndex, row, 1, Strings.ExcelCategory);
+                    FormatCellAsLabel(sheetIndex, row, 3, Strings.ExcelSubCategory);
+                    FormatCellAsLabel(sheetIndex, row, 5, Strings.ExcelDescription);
+                    FormatCellAsLabel(sheetIndex, row, 7, Strings.ExcelResponsible);
+                    FormatCellAsLabel(sheetIndex, row, 9, Strings.ExcelDueDate);
+                    row++;
 
                     // Proposed control rows start at 23+N. With N = 2 and M = 1, the single row is
                     // 25.
                     foreach (ProposedControlPO proposedControl in hazard.ProposedControls)
                     {
-                        _maintainer.MergeCells(currentRow, firstRow, 1, firstRow, 2);
-                        _maintainer.MergeCells(currentRow, firstRow, 3, firstRow, 4);
-                        _maintainer.MergeCells(currentRow, firstRow, 5, firstRow, 6);
-                        _maintainer.MergeCells(currentRow, firstRow, 7, firstRow, 8);
-                        _maintainer.MergeCells(currentRow, firstRow, 9, firstRow, 10);
-                        FormatCellAsValue(currentRow, firstRow, 1, proposedControl.Category.ParentName);
-                        FormatCellAsValue(currentRow, firstRow, 3, proposedControl.Category.Name);
-                        FormatCellAsValue(currentRow, firstRow, 5, proposedControl.Description);
-                        FormatCellAsValue(currentRow, firstRow, 7, proposedControl.Responsible);
-                        FormatCellAsValue(currentRow, firstRow, 9, proposedControl.DueDate.ToString());
-                        firstRow++;
+                        _maintainer.MergeCells(sheetIndex, row, 1, row, 2);
+                        _maintainer.MergeCells(sheetIndex, row, 3, row, 4);
+                        _maintainer.MergeCells(sheetIndex, row, 5, row, 6);
+                        _maintainer.MergeCells(sheetIndex, row, 7, row, 8);
+                        _maintainer.MergeCells(sheetIndex, row, 9, row, 10);
+                        FormatCellAsValue(sheetIndex, row, 1, proposedControl.Category.ParentName);
+                        FormatCellAsValue(sheetIndex, row, 3, proposedControl.Category.Name);
+                        FormatCellAsValue(sheetIndex, row, 5, proposedControl.Description);
+                        FormatCellAsValue(sheetIndex, row, 7, proposedControl.Responsible);
+                        FormatCellAsValue(sheetIndex, row, 9, proposedControl.DueDate.ToString());
+                        row++;
                     }
                     
                     // One blank row is left, so the post-control labels land on 24+N+M and their
                     // values on 25+N+M. These values use null propagation, so a hazard without a
                     // post-control rating gives blank cells.
-                    firstRow++;
-                    _maintainer.MergeCells(currentRow, firstRow, 3, firstRow, 4);
-                    _maintainer.MergeCells(currentRow, firstRow, 5, firstRow, 6);
-                    _maintainer.MergeCells(currentRow, firstRow, 7, firstRow, 8);
-                    FormatCellAsLabel(currentRow, firstRow, 3, Strings.ExcelSeverity);
-                    FormatCellAsLabel(currentRow, firstRow, 5, Strings.ExcelLikelihood);
-                    FormatCellAsLabel(currentRow, firstRow, 7, Strings.ExcelRiskFactor);
-                    firstRow++;
+                    row++;
+                    _maintainer.MergeCells(sheetIndex, row, 3, row, 4);
+                    _maintainer.MergeCells(sheetIndex, row, 5, row, 6);
+                    _maintainer.MergeCells(sheetIndex, row, 7, row, 8);
+                    FormatCellAsLabel(sheetIndex, row, 3, Strings.ExcelSeverity);
+                    FormatCellAsLabel(sheetIndex, row, 5, Strings.ExcelLikelihood);
+                    FormatCellAsLabel(sheetIndex, row, 7, Strings.ExcelRiskFactor);
+                    row++;
 
-                    _maintainer.MergeCells(currentRow, firstRow, 3, firstRow, 4);
-                    _maintainer.MergeCells(currentRow, firstRow, 5, firstRow, 6);
-                    _maintainer.MergeCells(currentRow, firstRow, 7, firstRow, 8);
-                    FormatCellAsValue(currentRow, firstRow, 3, hazard.PostControlSeverity?.Description);
-                    FormatCellAsValue(currentRow, firstRow, 5, hazard.PostControlLikelihood?.Description);
-                    FormatCellAsValue(currentRow, firstRow, 7, hazard.PostControlRiskFactor?.ToString());
+                    _maintainer.MergeCells(sheetIndex, row, 3, row, 4);
+                    _maintainer.MergeCells(sheetIndex, row, 5, row, 6);
+                    _maintainer.MergeCells(sheetIndex, row, 7, row, 8);
+                    FormatCellAsValue(sheetIndex, row, 3, hazard.PostControlSeverity?.Description);
+                    FormatCellAsValue(sheetIndex, row, 5, hazard.PostControlLikelihood?.Description);
+                    FormatCellAsValue(sheetIndex, row, 7, hazard.PostControlRiskFactor?.ToString());
 
-                    currentRow++;
+                    sheetIndex++;
                     currentHazardNumber++;
                 }
                 currentHazardNumber = 1;
@@ -360,52 +357,52 @@ namespace RiskApp.Core.Services
         }
 
         /// <summary>
-        /// Fills sheet 1 of the template. This value is the sheet index, not a row.
+        /// Fills sheet 1 of the template.
         /// </summary>
         private void CreateWorkDetailsSheet(AssessmentPO assessment)
         {
-            int currentRow = 1;
+            int sheetIndex = 1;
             _maintainer.SetSheetName(1, Strings.WorkDetailsTitle);
 
             // Rows 1-3 across columns 1-6 form one merged title block. Labels go on row 4 and
             // values on row 5.
-            _maintainer.MergeCells(currentRow, 1, 1, 3, 6);
-            FormatCellAsHeader(currentRow, 1, 1, Strings.ExcelWorkDetails);
+            _maintainer.MergeCells(sheetIndex, 1, 1, 3, 6);
+            FormatCellAsHeader(sheetIndex, 1, 1, Strings.ExcelWorkDetails);
 
-            FormatCellAsLabel(currentRow, 4, 1, Strings.ExcelDate);
-            FormatCellAsLabel(currentRow, 4, 2, Strings.ExcelName);
-            FormatCellAsLabel(currentRow, 4, 3, Strings.ExcelDivision);
-            FormatCellAsLabel(currentRow, 4, 4, Strings.ExcelBU);
-            FormatCellAsLabel(currentRow, 4, 5, Strings.ExcelPG);
-            FormatCellAsLabel(currentRow, 4, 6, Strings.ExcelLocation);
+            FormatCellAsLabel(sheetIndex, 4, 1, Strings.ExcelDate);
+            FormatCellAsLabel(sheetIndex, 4, 2, Strings.ExcelName);
+            FormatCellAsLabel(sheetIndex, 4, 3, Strings.ExcelDivision);
+            FormatCellAsLabel(sheetIndex, 4, 4, Strings.ExcelBU);
+            FormatCellAsLabel(sheetIndex, 4, 5, Strings.ExcelPG);
+            FormatCellAsLabel(sheetIndex, 4, 6, Strings.ExcelLocation);
 
-            FormatCellAsValue(currentRow, 5, 1, assessment.Date.ToString());
-            FormatCellAsValue(currentRow, 5, 2, assessment.Name);
-            FormatCellAsValue(currentRow, 5, 3, assessment.Division);
-            FormatCellAsValue(currentRow, 5, 4, assessment.BU);
-            FormatCellAsValue(currentRow, 5, 5, assessment.PG);
-            FormatCellAsValue(currentRow, 5, 6, assessment.Location);
+            FormatCellAsValue(sheetIndex, 5, 1, assessment.Date.ToString());
+            FormatCellAsValue(sheetIndex, 5, 2, assessment.Name);
+            FormatCellAsValue(sheetIndex, 5, 3, assessment.Division);
+            FormatCellAsValue(sheetIndex, 5, 4, assessment.BU);
+            FormatCellAsValue(sheetIndex, 5, 5, assessment.PG);
+            FormatCellAsValue(sheetIndex, 5, 6, assessment.Location);
             
             // Work Description Section:
-            _maintainer.MergeCells(currentRow, 7, 1, 7, 6);
-            _maintainer.MergeCells(currentRow, 8, 1, 8, 6);
-            FormatCellAsLabel(currentRow, 7, 1, Strings.ExcelDescription);
-            FormatCellAsValue(currentRow, 8, 1, assessment.WorkDescription);
+            _maintainer.MergeCells(sheetIndex, 7, 1, 7, 6);
+            _maintainer.MergeCells(sheetIndex, 8, 1, 8, 6);
+            FormatCellAsLabel(sheetIndex, 7, 1, Strings.ExcelDescription);
+            FormatCellAsValue(sheetIndex, 8, 1, assessment.WorkDescription);
 
             // Participants Section:
             int row = 11;
-            _maintainer.MergeCells(currentRow, row - 1, 1, row - 1, 6);
-            FormatCellAsLabel(currentRow, row - 1, 1, Strings.ExcelParticipants);
+            _maintainer.MergeCells(sheetIndex, row - 1, 1, row - 1, 6);
+            FormatCellAsLabel(sheetIndex, row - 1, 1, Strings.ExcelParticipants);
             foreach (var participant in assessment.Participants)
             {
-                _maintainer.MergeCells(currentRow, row, 1, row, 6);
-                FormatCellAsValue(currentRow, row, 1, participant.Name);
+                _maintainer.MergeCells(sheetIndex, row, 1, row, 6);
+                FormatCellAsValue(sheetIndex, row, 1, participant.Name);
                 row++;
             }
 
             // Task Details Section:
-            _maintainer.MergeCells(currentRow, row, 1, row + 3, 6);
-            FormatCellAsHeader(currentRow, row, 1, Strings.ExcelTaskDetails);
+            _maintainer.MergeCells(sheetIndex, row, 1, row + 3, 6);
+            FormatCellAsHeader(sheetIndex, row, 1, Strings.ExcelTaskDetails);
             
             row += 4;
             int currentTaskNumber = 1;
@@ -413,19 +410,19 @@ namespace RiskApp.Core.Services
             // a blank row before the next task.
             foreach (var task in assessment.WorkTasks)
             {
-                _maintainer.MergeCells(currentRow, row, 1, row, 6);
-                FormatCellAsLabel(currentRow, row, 1, task.Description);
+                _maintainer.MergeCells(sheetIndex, row, 1, row, 6);
+                FormatCellAsLabel(sheetIndex, row, 1, task.Description);
                 
                 int currentHazardNumber = 1;
                 foreach (var hazard in task.Hazards)
                 {
                     row++;
-                    _maintainer.MergeCells(currentRow, row, 1, row, 6);
-                    FormatCellAsValue(currentRow, row, 1, hazard.Category.Name);
+                    _maintainer.MergeCells(sheetIndex, row, 1, row, 6);
+                    FormatCellAsValue(sheetIndex, row, 1, hazard.Category.Name);
                     // The target is quoted because the sheet names contain spaces. It points to
                     // cell A1 of the hazard sheet and uses the same per-task numbering as
                     // CreateHazardDetailsSheets.
-                    _maintainer.FormatCellWithHyperlink(currentRow, row, 1, row, 6, hazard.Category.Name,
+                    _maintainer.FormatCellWithHyperlink(sheetIndex, row, 1, row, 6, hazard.Category.Name,
                         $"'{Strings.Hazard} {currentHazardNumber} ({Strings.Task} {currentTaskNumber})'!A1");
                     currentHazardNumber++;
                 }

@@ -13,7 +13,6 @@ namespace RiskApp.Core.ViewModels
     using RiskApp.Models.Enums;
     using RiskApp.Models.Models;
     using RiskApp.Models.Models.Hazards;
-    using HazardCategories = RiskApp.Models.Models.Hazards;
 
     public class HazardDetailsViewModel : BaseViewModel
     {
@@ -24,7 +23,7 @@ namespace RiskApp.Core.ViewModels
         private MvxSubscriptionToken _selectCategoryToken;
         private MvxSubscriptionToken _selectSubCategoryToken;
         private Hazard _selectedHazard;
-        private HazardCategories.GenericHazards _selectedGenericHazard;
+        private GenericHazards _selectedGenericHazard;
         private HazardPO _taskHazard;
         private ViewMode _viewMode;
         /// <summary>
@@ -111,7 +110,7 @@ namespace RiskApp.Core.ViewModels
 
         #region Properties
 
-        public HazardCategories.GenericHazards SelectedGenericHazard
+        public GenericHazards SelectedGenericHazard
         {
             get { return _selectedGenericHazard; }
             set

@@ -115,7 +115,7 @@ namespace RiskApp.Core.ViewModels
         {
             try
             {
-                DisplayYesNoYesNoAlert(Strings.ClearHistoryTitle, Strings.ClearHistoryMessage,
+                DisplayYesNoAlert(Strings.ClearHistoryTitle, Strings.ClearHistoryMessage,
                     async () =>
                     {
                         await _assessmentsRepository.RemoveAll();
