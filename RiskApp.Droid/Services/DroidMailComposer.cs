@@ -14,15 +14,15 @@ namespace RiskApp.Droid.Services
 {
     public class DroidMailComposer : IMailComposer
     {
-        private readonly IMvxAndroidCurrentTopActivity _context;
-        private readonly string _mailFormat;
+        private readonly IMvxAndroidCurrentTopActivity _topActivity;
+        private readonly string _dateFormat;
 
-        public DroidMailComposer(IMvxAndroidCurrentTopActivity context)
+        public DroidMailComposer(IMvxAndroidCurrentTopActivity topActivity)
         {
-            _context = context;
+            _topActivity = topActivity;
             // The subject date format comes from the Forms resource dictionary, so
             // Application.Current must exist before this is constructed.
-            _mailFormat = Application.Current.Resources["DateFormat"] as string;
+            _dateFormat = Application.Current.Resources["DateFormat"] as string;
         }
 
         public Task Send(string attachmentPath)
@@ -32,11 +32,11 @@ namespace RiskApp.Droid.Services
             Intent sharingIntent = new Intent(Intent.ActionSend);
             sharingIntent.SetType("*/*");
             sharingIntent.PutExtra(Intent.ExtraStream, Uri.FromFile(file));
-            sharingIntent.PutExtra(Intent.ExtraSubject, string.Format(Strings.MailSubject, DateTime.Now.ToString(_mailFormat)));
+            sharingIntent.PutExtra(Intent.ExtraSubject, string.Format(Strings.MailSubject, DateTime.Now.ToString(_dateFormat)));
             sharingIntent.PutExtra(Intent.ExtraText, Strings.MailBody);
 
             // Request code 1 is passed, but the returned task does not wait on its result.
-            _context.Activity.StartActivityForResult(Intent.CreateChooser(sharingIntent, Strings.SendGeneratedReportText), 1);
+            _topActivity.Activity.StartActivityForResult(Intent.CreateChooser(sharingIntent, Strings.SendGeneratedReportText), 1);
 
             // Completes as soon as the chooser is started, not when the mail is sent.
             return Task.FromResult(1);

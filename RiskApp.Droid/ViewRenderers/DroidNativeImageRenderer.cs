@@ -103,9 +103,9 @@ namespace RiskApp.Droid.ViewRenderers
             Bitmap bitmap = null;
             // The source is captured before the await so it can be compared with the element's
             // source afterwards.
-            var source = ((VisualElementRenderer<Image>)this).Element.Source;
+            var source = Element.Source;
             // If the previous element had the same source, the current image is kept.
-            if (previous != null && Equals(previous.Source, ((VisualElementRenderer<Image>)this).Element.Source))
+            if (previous != null && Equals(previous.Source, Element.Source))
             {
                 return;
             }
@@ -140,7 +140,7 @@ namespace RiskApp.Droid.ViewRenderers
 
             // The element may be gone or its source may have changed during the await. This stale
             // result is dropped so a newer load wins.
-            if (((VisualElementRenderer<Image>)this).Element == null || !Equals(((VisualElementRenderer<Image>)this).Element.Source, source))
+            if (Element == null || !Equals(Element.Source, source))
             {
                 return;
             }
@@ -151,7 +151,7 @@ namespace RiskApp.Droid.ViewRenderers
                 {
                     bitmap.Dispose();
                 }
-                ((IVisualElementController)((VisualElementRenderer<Image>)this).Element).NativeSizeChanged();
+                ((IVisualElementController)Element).NativeSizeChanged();
             }
         }
 
