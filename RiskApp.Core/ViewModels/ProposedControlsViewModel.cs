@@ -125,7 +125,7 @@ namespace RiskApp.Core.ViewModels
 		}
 		#endregion
 
-		#region Private Methodx
+		#region Private Methods
 
 		/// <summary>
 		/// Deletes the proposed control action.

@@ -55,8 +55,7 @@ namespace RiskApp.Database.Storage
 		/// </returns>
 		public async Task<TEntity> GetAsync<TEntity> (object primaryKey) where TEntity : class, IEntity, new()
 		{
-			// The method name is used as it stands; whether it returns null or throws when no row
-			// has the key depends on SQLite.Net.
+			// Whether it returns null or throws when no row has the key depends on SQLite.Net.
 			return await _asyncConnection.GetAsync<TEntity> (primaryKey);
 		}
 
